@@ -8,7 +8,7 @@
  */
 using System.Collections.Generic;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     public class DP1
     {

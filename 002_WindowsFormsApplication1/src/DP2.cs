@@ -1,5 +1,5 @@
 /*
- * Pairs a residue modulo 9 with a TestRational and performs every operation on the two parts
+ * Pairs a residue modulo 9 with a Rational and performs every operation on the two parts
  * separately. The modulus lives in the static Modulo.modulo, which all Modulo values share. Each
  * method therefore sets it to 9 right before touching the Modulo part, and a caller that uses
  * another modulus, such as Versch with 7, must set its own value again afterwards. Linear
@@ -8,7 +8,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     [Serializable]
     public class DP2 : Parser
@@ -18,27 +18,27 @@ namespace WindowsFormsApplication1
         /// </summary>
         private Modulo mem0;
 
-        private TestRational mem1;
+        private Rational mem1;
 
         public DP2()
         {
         }
 
-        public DP2(Modulo a0, TestRational a1)
+        public DP2(Modulo a0, Rational a1)
         {
             this.mem0 = new Modulo(a0);
-            this.mem1 = new TestRational(a1);
+            this.mem1 = new Rational(a1);
         }
 
         public DP2(DP2 x)
         {
             this.mem0 = new Modulo(x.mem0);
-            this.mem1 = new TestRational(x.mem1);
+            this.mem1 = new Rational(x.mem1);
         }
 
         /// <summary>
         /// Reads three integers: the first becomes the residue, and the other two are joined with a
-        /// comma into the TestRational. Example: "4,1,2" gives Modulo("4") and TestRational("1,2").
+        /// comma into the Rational. Example: "4,1,2" gives Modulo("4") and Rational("1,2").
         /// </summary>
         public DP2(string str)
         {
@@ -47,7 +47,7 @@ namespace WindowsFormsApplication1
             // Set before new Modulo so that the residue is built modulo 9.
             Modulo.modulo = 9;
             this.mem0 = new Modulo(array2[0]);
-            this.mem1 = new TestRational(array2[1] + "," + array2[2]);
+            this.mem1 = new Rational(array2[1] + "," + array2[2]);
         }
 
         public static string inputSchema()
@@ -56,13 +56,13 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Adds the residues under modulus 9 and adds the TestRationals separately.
+        /// Adds the residues under modulus 9 and adds the Rationals separately.
         /// </summary>
         public static DP2 operator +(DP2 a, DP2 b)
         {
             Modulo.modulo = 9;
             Modulo tmp = a.mem0 + b.mem0;
-            TestRational tmp2 = a.mem1 + b.mem1;
+            Rational tmp2 = a.mem1 + b.mem1;
             return new DP2(tmp, tmp2);
         }
 
@@ -70,7 +70,7 @@ namespace WindowsFormsApplication1
         {
             Modulo.modulo = 9;
             Modulo tmp = a.mem0 * b.mem0;
-            TestRational tmp2 = a.mem1 * b.mem1;
+            Rational tmp2 = a.mem1 * b.mem1;
             return new DP2(tmp, tmp2);
         }
 
@@ -89,7 +89,7 @@ namespace WindowsFormsApplication1
         {
             Modulo.modulo = 9;
             Modulo tmp = Modulo.One();
-            TestRational tmp2 = TestRational.One();
+            Rational tmp2 = Rational.One();
             return new DP2(tmp, tmp2);
         }
 
@@ -97,7 +97,7 @@ namespace WindowsFormsApplication1
         {
             Modulo.modulo = 9;
             Modulo tmp = Modulo.Zero();
-            TestRational tmp2 = TestRational.Zero();
+            Rational tmp2 = Rational.Zero();
             return new DP2(tmp, tmp2);
         }
 
@@ -110,7 +110,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Splits every vector of pairs into a vector of residues and a vector of TestRationals,
+        /// Splits every vector of pairs into a vector of residues and a vector of Rationals,
         /// solves each system on its own, and pairs the multiplicands index by index. A combination
         /// exists only if both parts have one; otherwise Multiplicands keeps its set.Count null
         /// entries.
@@ -122,8 +122,8 @@ namespace WindowsFormsApplication1
             return_.Multiplicands = new DP2[set.Count];
             Modulo[] tmp_modulo_vec = new Modulo[vec.Length];
             List<Modulo[]> tmp_modulo_set = new List<Modulo[]>();
-            TestRational[] tmp_testrational_vec = new TestRational[vec.Length];
-            List<TestRational[]> tmp_testrational_set = new List<TestRational[]>();
+            Rational[] tmp_testrational_vec = new Rational[vec.Length];
+            List<Rational[]> tmp_testrational_set = new List<Rational[]>();
             for (int i = 0; i < vec.Length; i++)
             {
                 tmp_modulo_vec[i] = vec[i].mem0;
@@ -133,7 +133,7 @@ namespace WindowsFormsApplication1
             {
                 // Every vector in set is taken to have set[0].Length entries.
                 Modulo[] tmp_modulovec = new Modulo[set[0].Length];
-                TestRational[] tmp_testrationalvec = new TestRational[set[0].Length];
+                Rational[] tmp_testrationalvec = new Rational[set[0].Length];
                 for (int j = 0; j < set[0].Length; j++)
                 {
                     tmp_modulovec[j] = set[k][j].mem0;
@@ -149,7 +149,7 @@ namespace WindowsFormsApplication1
             {
                 return_.CombinationExists = false;
             }
-            LinearCombination<TestRational> tmp_testratinalLin = TestRational.LinearCombination(tmp_testrational_set, tmp_testrational_vec);
+            LinearCombination<Rational> tmp_testratinalLin = Rational.LinearCombination(tmp_testrational_set, tmp_testrational_vec);
             if (!tmp_testratinalLin.CombinationExists)
             {
                 return_.CombinationExists = false;
@@ -166,7 +166,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Splits the row the way the string constructor does, then checks the residue under
-        /// modulus 9 and the last two fields as a TestRational.
+        /// modulus 9 and the last two fields as a Rational.
         /// </summary>
         public static bool allowedStrings(string str)
         {
@@ -175,7 +175,7 @@ namespace WindowsFormsApplication1
             string[] array2 = Parser.getSplit(str, array, 3);
             Modulo.modulo = 9;
             flag = Modulo.allowedStrings(array2[0]);
-            flag = TestRational.allowedStrings(array2[1] + "," + array2[2]);
+            flag = Rational.allowedStrings(array2[1] + "," + array2[2]);
             return flag;
         }
     }

@@ -9,7 +9,7 @@ using System.IO;
 using System.Drawing.Drawing2D;
 using System.Reflection;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     /// <summary>
     /// Only the two hashtables and the names list are serialized. Observers must be attached again
@@ -270,7 +270,7 @@ namespace WindowsFormsApplication1
                         // A T with default constructor is needed only to call allowedStrings by
                         // reflection.
                         object obj = Activator.CreateInstance(typeof(T), null);
-                        System.Type type = System.Type.GetType("WindowsFormsApplication1." + t);
+                        System.Type type = System.Type.GetType("Analysis_Part." + t);
                         try
                         {
                             System.Reflection.MethodInfo method = type.GetMethod("allowedStrings");

@@ -1,6 +1,6 @@
 using System;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     /// <summary>
     /// Base event payload: identifies a matrix by name and its algebra by semi. Fields default to a

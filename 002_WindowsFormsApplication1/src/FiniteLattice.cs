@@ -14,7 +14,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     [Serializable]
     public class FiniteLattice

@@ -1,4 +1,4 @@
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     partial class Form2
     {

@@ -10,7 +10,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.VisualBasic;
 using System.Text.RegularExpressions;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     public partial class Form2 : Form, IView, IModelObserver
     {
@@ -276,7 +276,7 @@ namespace WindowsFormsApplication1
                 }
                 else 
                 {
-                    Type type = Type.GetType("WindowsFormsApplication1." + comboBox1.Text);
+                    Type type = Type.GetType("Analysis_Part." + comboBox1.Text);
                     try
                     {
                         string input = (string)type.GetMethod("inputSchema").Invoke(null, null);

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     /// <summary>
     /// Wires view events to the model registered under the semiring name carried by each event. An
@@ -122,11 +122,11 @@ namespace WindowsFormsApplication1
                         // Type.GetType with the namespace prefix resolves only types in this
                         // assembly's namespace. A key that does not match a class name gives null,
                         // and the next line then throws.
-                        Type type = Type.GetType("WindowsFormsApplication1."+str);
+                        Type type = Type.GetType("Analysis_Part."+str);
                         System.Reflection.FieldInfo[] fieldInfo = type.GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                         for (int i = 0; i < fieldInfo.Length; i++)
                         {
-                            string type_name = fieldInfo[i].FieldType.FullName.Replace("WindowsFormsApplication1.", String.Empty);
+                            string type_name = fieldInfo[i].FieldType.FullName.Replace("Analysis_Part.", String.Empty);
                             all_sr_types += type_name + "\n";
                         }
                     }

@@ -10,7 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     [Serializable()]
 	public class Info: Parser

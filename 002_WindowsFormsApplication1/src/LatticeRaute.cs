@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     [Serializable]
     class LatticeRaute

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     public class ModelEventArgs : EventArgs
     {

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WindowsFormsApplication1.Variables;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     [Serializable]
     public class Modulo : TemplateForFields

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using PAT.BDD;
 
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     #region utility class
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     /// <summary>
     /// Rule with a left and right vector; T must expose a public static parameterless Zero method,

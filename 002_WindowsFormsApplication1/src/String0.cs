@@ -1,5 +1,5 @@
 /*
- * Holds a triple of coefficient arrays, two of TestRational and one of double, each indexed by
+ * Holds a triple of coefficient arrays, two of Rational and one of double, each indexed by
  * power so that every array acts as a polynomial. The allowedStrings method checks rows typed by
  * the user, and the string constructor parses them; it expects three bracketed groups. The other
  * constructors and both operators trim every array with ifZeroCut, so the last entry is nonzero
@@ -10,7 +10,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     [Serializable]
     public class String0 : Parser
@@ -19,7 +19,7 @@ namespace WindowsFormsApplication1
         /// First polynomial: entry i is the coefficient of power i, as multiplication places
         /// a[j]*b[k] at index j+k.
         /// </summary>
-        private TestRational[] mem0;
+        private Rational[] mem0;
 
         /// <summary>
         /// Second polynomial, with double coefficients and the same layout.
@@ -29,7 +29,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Third polynomial, with the same layout as mem0.
         /// </summary>
-        private TestRational[] mem2;
+        private Rational[] mem2;
 
         /// <summary>
         /// Leaves all three arrays null; the operators use it and assign every array before
@@ -44,7 +44,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         public String0(String0 x)
         {
-            this.mem0 = new TestRational[x.mem0.Length];
+            this.mem0 = new Rational[x.mem0.Length];
             for (int i = 0; i < x.mem0.Length; i++)
             {
                 this.mem0[i] = x.mem0[i];
@@ -58,7 +58,7 @@ namespace WindowsFormsApplication1
                 this.mem1[j] = x.mem1[j];
             }
             this.mem1 = String0.ifZeroCut(this.mem1);
-            this.mem2 = new TestRational[x.mem2.Length];
+            this.mem2 = new Rational[x.mem2.Length];
             for (int k = 0; k < x.mem2.Length; k++)
             {
                 this.mem2[k] = x.mem2[k];
@@ -70,9 +70,9 @@ namespace WindowsFormsApplication1
         /// Works like the copy constructor but takes loose arrays; each must be non-null and
         /// non-empty, since ifZeroCut reads its last entry.
         /// </summary>
-        public String0(TestRational[] a0, double[] a1, TestRational[] a2)
+        public String0(Rational[] a0, double[] a1, Rational[] a2)
         {
-            this.mem0 = new TestRational[a0.Length];
+            this.mem0 = new Rational[a0.Length];
             for (int i = 0; i < a0.Length; i++)
             {
                 this.mem0[i] = a0[i];
@@ -84,7 +84,7 @@ namespace WindowsFormsApplication1
                 this.mem1[j] = a1[j];
             }
             this.mem1 = String0.ifZeroCut(this.mem1);
-            this.mem2 = new TestRational[a2.Length];
+            this.mem2 = new Rational[a2.Length];
             for (int k = 0; k < a2.Length; k++)
             {
                 this.mem2[k] = a2[k];
@@ -108,14 +108,14 @@ namespace WindowsFormsApplication1
             string[] array = Parser.getSplit(str, cutTokens, 3);
             List<string> tmp = new List<string>();
             // The tokens of the first group are consumed in pairs, each pair joined with a comma
-            // into one TestRational. For tokens 1,2,3,4 this gives TestRational("1,2") and
-            // TestRational("3,4"), so mem0 gets Count / 2 entries.
+            // into one Rational. For tokens 1,2,3,4 this gives Rational("1,2") and
+            // Rational("3,4"), so mem0 gets Count / 2 entries.
             Parser.getArraySplit(array[0].Substring(1, array[0].Length - 2), ref tmp);
-            this.mem0 = new TestRational[tmp.Count / 2];
+            this.mem0 = new Rational[tmp.Count / 2];
             int j = 0;
             for (int i = 0; i < tmp.Count; i++)
             {
-                this.mem0[j] = new TestRational(tmp[i] + "," + tmp[i + 1]);
+                this.mem0[j] = new Rational(tmp[i] + "," + tmp[i + 1]);
                 // Skips the second token of the pair just used.
                 i++;
                 j++;
@@ -135,11 +135,11 @@ namespace WindowsFormsApplication1
             List<string> tmp3 = new List<string>();
             // The third group is parsed in pairs, just like the first.
             Parser.getArraySplit(array[2].Substring(1, array[2].Length - 2), ref tmp3);
-            this.mem2 = new TestRational[tmp3.Count / 2];
+            this.mem2 = new Rational[tmp3.Count / 2];
             int l = 0;
             for (int m = 0; m < tmp3.Count; m++)
             {
-                this.mem2[l] = new TestRational(tmp3[m] + "," + tmp3[m + 1]);
+                this.mem2[l] = new Rational(tmp3[m] + "," + tmp3[m + 1]);
                 m++;
                 l++;
             }
@@ -155,10 +155,10 @@ namespace WindowsFormsApplication1
             String0 c = new String0();
             if (a.mem0.Length >= b.mem0.Length)
             {
-                c.mem0 = new TestRational[a.mem0.Length];
+                c.mem0 = new Rational[a.mem0.Length];
                 for (int k = 0; k < c.mem0.Length; k++)
                 {
-                    c.mem0[k] = TestRational.Zero();
+                    c.mem0[k] = Rational.Zero();
                 }
                 for (int k = 0; k < a.mem0.Length; k++)
                 {
@@ -171,10 +171,10 @@ namespace WindowsFormsApplication1
             }
             else
             {
-                c.mem0 = new TestRational[b.mem0.Length];
+                c.mem0 = new Rational[b.mem0.Length];
                 for (int k = 0; k < c.mem0.Length; k++)
                 {
-                    c.mem0[k] = TestRational.Zero();
+                    c.mem0[k] = Rational.Zero();
                 }
                 for (int k = 0; k < b.mem0.Length; k++)
                 {
@@ -216,10 +216,10 @@ namespace WindowsFormsApplication1
             c.mem1 = String0.ifZeroCut(c.mem1);
             if (a.mem2.Length >= b.mem2.Length)
             {
-                c.mem2 = new TestRational[a.mem2.Length];
+                c.mem2 = new Rational[a.mem2.Length];
                 for (int k = 0; k < c.mem2.Length; k++)
                 {
-                    c.mem2[k] = TestRational.Zero();
+                    c.mem2[k] = Rational.Zero();
                 }
                 for (int k = 0; k < a.mem2.Length; k++)
                 {
@@ -232,10 +232,10 @@ namespace WindowsFormsApplication1
             }
             else
             {
-                c.mem2 = new TestRational[b.mem2.Length];
+                c.mem2 = new Rational[b.mem2.Length];
                 for (int k = 0; k < c.mem2.Length; k++)
                 {
-                    c.mem2[k] = TestRational.Zero();
+                    c.mem2[k] = Rational.Zero();
                 }
                 for (int k = 0; k < b.mem2.Length; k++)
                 {
@@ -259,10 +259,10 @@ namespace WindowsFormsApplication1
             String0 c = new String0();
             // The highest index written is (a.Length-1)+(b.Length-1), one below the array's
             // length, so the top slot stays zero and ifZeroCut removes it.
-            c.mem0 = new TestRational[a.mem0.Length + b.mem0.Length];
+            c.mem0 = new Rational[a.mem0.Length + b.mem0.Length];
             for (int i = 0; i < c.mem0.Length; i++)
             {
-                c.mem0[i] = TestRational.Zero();
+                c.mem0[i] = Rational.Zero();
             }
             for (int j = 0; j < a.mem0.Length; j++)
             {
@@ -283,10 +283,10 @@ namespace WindowsFormsApplication1
                 }
             }
             c.mem1 = String0.ifZeroCut(c.mem1);
-            c.mem2 = new TestRational[a.mem2.Length + b.mem2.Length];
+            c.mem2 = new Rational[a.mem2.Length + b.mem2.Length];
             for (int n = 0; n < c.mem2.Length; n++)
             {
-                c.mem2[n] = TestRational.Zero();
+                c.mem2[n] = Rational.Zero();
             }
             for (int n = 0; n < a.mem2.Length; n++)
             {
@@ -316,15 +316,15 @@ namespace WindowsFormsApplication1
         /// </summary>
         public static String0 Zero()
         {
-            return new String0(new TestRational[]
+            return new String0(new Rational[]
             {
-                TestRational.Zero()
+                Rational.Zero()
             }, new double[]
             {
                 0.0
-            }, new TestRational[]
+            }, new Rational[]
             {
-                TestRational.Zero()
+                Rational.Zero()
             });
         }
 
@@ -333,15 +333,15 @@ namespace WindowsFormsApplication1
         /// </summary>
         public static String0 One()
         {
-            return new String0(new TestRational[]
+            return new String0(new Rational[]
             {
-                TestRational.One()
+                Rational.One()
             }, new double[]
             {
                 1.0
-            }, new TestRational[]
+            }, new Rational[]
             {
-                TestRational.One()
+                Rational.One()
             });
         }
 
@@ -350,7 +350,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         public static string inputSchema()
         {
-            return "[TestRational[]:Int32,Int32],[Double[]:],[TestRational[]:Int32,Int32] next...\nPress Enter for next row";
+            return "[Rational[]:Int32,Int32],[Double[]:],[Rational[]:Int32,Int32] next...\nPress Enter for next row";
         }
 
         public static bool operator !=(String0 a, String0 b)
@@ -370,13 +370,13 @@ namespace WindowsFormsApplication1
             {
                 // No comma follows the last index; in a trimmed array the last entry is nonzero,
                 // so the list ends on a term.
-                if (i != this.mem0.Length - 1 && this.mem0[i] != TestRational.Zero())
+                if (i != this.mem0.Length - 1 && this.mem0[i] != Rational.Zero())
                 {
                     // Commas inside a value are turned into dots, so the only commas left in a
                     // part separate terms.
                     tmp = tmp + i + ":" + this.mem0[i].ToString().Replace(',', '.') + ",";
                 }
-                else if (this.mem0[i] != TestRational.Zero())
+                else if (this.mem0[i] != Rational.Zero())
                 {
                     tmp = tmp + i + ":" + this.mem0[i].ToString().Replace(',', '.');
                 }
@@ -396,11 +396,11 @@ namespace WindowsFormsApplication1
             string tmp3 = "";
             for (int k = 0; k < this.mem2.Length; k++)
             {
-                if (k != this.mem2.Length - 1 && this.mem2[k] != TestRational.Zero())
+                if (k != this.mem2.Length - 1 && this.mem2[k] != Rational.Zero())
                 {
                     tmp3 = tmp3 + k + ":" + this.mem2[k].ToString().Replace(',', '.') + ",";
                 }
-                else if (this.mem2[k] != TestRational.Zero())
+                else if (this.mem2[k] != Rational.Zero())
                 {
                     tmp3 = tmp3 + k + ":" + this.mem2[k].ToString().Replace(',', '.');
                 }
@@ -421,17 +421,17 @@ namespace WindowsFormsApplication1
         /// is trimmed, the same array is returned. The array must not be empty, since its last
         /// entry is read.
         /// </summary>
-        public static TestRational[] ifZeroCut(TestRational[] polynom)
+        public static Rational[] ifZeroCut(Rational[] polynom)
         {
             if (polynom.Length == 1)
             {
                 return polynom;
             }
-            if (polynom[polynom.Length - 1] != TestRational.Zero())
+            if (polynom[polynom.Length - 1] != Rational.Zero())
             {
                 return polynom;
             }
-            TestRational[] tmp = new TestRational[polynom.Length - 1];
+            Rational[] tmp = new Rational[polynom.Length - 1];
             for (int i = 0; i < polynom.Length - 1; i++)
             {
                 tmp[i] = polynom[i];
@@ -441,9 +441,9 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Exact comparison: false on different lengths, otherwise element by element with
-        /// TestRational's != operator.
+        /// Rational's != operator.
         /// </summary>
-        public static bool equals(TestRational[] poly1, TestRational[] poly2)
+        public static bool equals(Rational[] poly1, Rational[] poly2)
         {
             if (poly1.Length != poly2.Length)
             {
@@ -524,7 +524,7 @@ namespace WindowsFormsApplication1
                 {
                     // The index tmp[i + 1] is read inside the try, so an odd token count, which
                     // makes it out of range, also returns false.
-                    TestRational.allowedStrings(tmp[i] + "," + tmp[i + 1]);
+                    Rational.allowedStrings(tmp[i] + "," + tmp[i + 1]);
                 }
                 catch (Exception)
                 {
@@ -555,7 +555,7 @@ namespace WindowsFormsApplication1
             {
                 try
                 {
-                    TestRational.allowedStrings(tmp3[k] + "," + tmp3[k + 1]);
+                    Rational.allowedStrings(tmp3[k] + "," + tmp3[k + 1]);
                 }
                 catch (Exception)
                 {

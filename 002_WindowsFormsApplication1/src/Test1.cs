@@ -9,7 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     [Serializable()]
 	public class Test1: Parser

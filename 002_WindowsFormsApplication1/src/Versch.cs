@@ -1,14 +1,14 @@
 /*
- * Combines a DP2, a TestRational and a residue modulo 7 into one value; addition, multiplication,
+ * Combines a DP2, a Rational and a residue modulo 7 into one value; addition, multiplication,
  * equality and linear combinations work part by part. The DP2 operations set the shared static
  * Modulo.modulo to 9. So each method runs the DP2 part first and only then sets the modulus to 7
  * for the Modulo part; swapping that order would compute the residue under 9. Rows are six
- * integers, sent three to the DP2, two to the TestRational and one to the residue.
+ * integers, sent three to the DP2, two to the Rational and one to the residue.
  */
 using System;
 using System.Collections.Generic;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     [Serializable]
     public class Versch : Parser
@@ -18,7 +18,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         private DP2 mem0;
 
-        private TestRational mem1;
+        private Rational mem1;
 
         /// <summary>
         /// Residue part, built and combined under modulus 7.
@@ -29,22 +29,22 @@ namespace WindowsFormsApplication1
         {
         }
 
-        public Versch(DP2 a0, TestRational a1, Modulo a2)
+        public Versch(DP2 a0, Rational a1, Modulo a2)
         {
             this.mem0 = new DP2(a0);
-            this.mem1 = new TestRational(a1);
+            this.mem1 = new Rational(a1);
             this.mem2 = new Modulo(a2);
         }
 
         public Versch(Versch x)
         {
             this.mem0 = new DP2(x.mem0);
-            this.mem1 = new TestRational(x.mem1);
+            this.mem1 = new Rational(x.mem1);
             this.mem2 = new Modulo(x.mem2);
         }
 
         /// <summary>
-        /// Example: "4,1,2,3,5,6" gives DP2("4,1,2"), TestRational("3,5") and Modulo("6") modulo 7.
+        /// Example: "4,1,2,3,5,6" gives DP2("4,1,2"), Rational("3,5") and Modulo("6") modulo 7.
         /// </summary>
         public Versch(string str)
         {
@@ -58,7 +58,7 @@ namespace WindowsFormsApplication1
                 ",",
                 array2[2]
             }));
-            this.mem1 = new TestRational(array2[3] + "," + array2[4]);
+            this.mem1 = new Rational(array2[3] + "," + array2[4]);
             // Must come after the DP2 is built, because building it leaves the modulus at 9.
             Modulo.modulo = 7;
             this.mem2 = new Modulo(array2[5]);
@@ -72,7 +72,7 @@ namespace WindowsFormsApplication1
         public static Versch operator +(Versch a, Versch b)
         {
             DP2 tmp = a.mem0 + b.mem0;
-            TestRational tmp2 = a.mem1 + b.mem1;
+            Rational tmp2 = a.mem1 + b.mem1;
             // Set again because the DP2 addition just above set the modulus to 9.
             Modulo.modulo = 7;
             Modulo tmp3 = a.mem2 + b.mem2;
@@ -82,7 +82,7 @@ namespace WindowsFormsApplication1
         public static Versch operator *(Versch a, Versch b)
         {
             DP2 tmp = a.mem0 * b.mem0;
-            TestRational tmp2 = a.mem1 * b.mem1;
+            Rational tmp2 = a.mem1 * b.mem1;
             // Same reset as in addition, after the DP2 product set 9.
             Modulo.modulo = 7;
             Modulo tmp3 = a.mem2 * b.mem2;
@@ -107,7 +107,7 @@ namespace WindowsFormsApplication1
         public static Versch One()
         {
             DP2 tmp = DP2.One();
-            TestRational tmp2 = TestRational.One();
+            Rational tmp2 = Rational.One();
             // DP2.One set the modulus to 9, so it is set to 7 before the residue's one is built.
             Modulo.modulo = 7;
             Modulo tmp3 = Modulo.One();
@@ -117,7 +117,7 @@ namespace WindowsFormsApplication1
         public static Versch Zero()
         {
             DP2 tmp = DP2.Zero();
-            TestRational tmp2 = TestRational.Zero();
+            Rational tmp2 = Rational.Zero();
             Modulo.modulo = 7;
             Modulo tmp3 = Modulo.Zero();
             return new Versch(tmp, tmp2, tmp3);
@@ -145,7 +145,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Splits each vector of triples into three vectors and solves the DP2, TestRational and
+        /// Splits each vector of triples into three vectors and solves the DP2, Rational and
         /// residue systems separately, then joins the multiplicands index by index. All three must
         /// succeed; otherwise Multiplicands holds set.Count null entries.
         /// </summary>
@@ -156,8 +156,8 @@ namespace WindowsFormsApplication1
             return_.Multiplicands = new Versch[set.Count];
             DP2[] tmp_DP2_vec = new DP2[vec.Length];
             List<DP2[]> tmp_DP2_set = new List<DP2[]>();
-            TestRational[] tmp_testrational_vec = new TestRational[vec.Length];
-            List<TestRational[]> tmp_testrational_set = new List<TestRational[]>();
+            Rational[] tmp_testrational_vec = new Rational[vec.Length];
+            List<Rational[]> tmp_testrational_set = new List<Rational[]>();
             Modulo[] tmp_modulo_vec = new Modulo[vec.Length];
             List<Modulo[]> tmp_modulo_set = new List<Modulo[]>();
             for (int i = 0; i < vec.Length; i++)
@@ -170,7 +170,7 @@ namespace WindowsFormsApplication1
             {
                 // Every vector in set is taken to have set[0].Length entries.
                 DP2[] tmp_DP2vec = new DP2[set[0].Length];
-                TestRational[] tmp_testrationalvec = new TestRational[set[0].Length];
+                Rational[] tmp_testrationalvec = new Rational[set[0].Length];
                 Modulo[] tmp_modulovec = new Modulo[set[0].Length];
                 for (int k = 0; k < set[0].Length; k++)
                 {
@@ -187,7 +187,7 @@ namespace WindowsFormsApplication1
             {
                 return_.CombinationExists = false;
             }
-            LinearCombination<TestRational> tmp_testratinalLin = TestRational.LinearCombination(tmp_testrational_set, tmp_testrational_vec);
+            LinearCombination<Rational> tmp_testratinalLin = Rational.LinearCombination(tmp_testrational_set, tmp_testrational_vec);
             if (!tmp_testratinalLin.CombinationExists)
             {
                 return_.CombinationExists = false;
@@ -219,7 +219,7 @@ namespace WindowsFormsApplication1
             int[] array = new int[0];
             string[] array2 = Parser.getSplit(str, array, 6);
             flag = DP2.allowedStrings(array2[0] + "," + array2[1] + "," + array2[2]);
-            flag = TestRational.allowedStrings(array2[3] + "," + array2[4]);
+            flag = Rational.allowedStrings(array2[3] + "," + array2[4]);
             Modulo.modulo = 7;
             flag = Modulo.allowedStrings(array2[5]);
             return flag;

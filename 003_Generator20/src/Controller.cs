@@ -59,6 +59,19 @@ namespace Generator_2._0
             return getModel(e.semi).getDataList(e.semi, e.name);
         }
 
+        /// <summary>
+        /// Replaces the models by those read from a file; the view is attached to them again,
+        /// since a model does not keep its observer when serialized.
+        /// </summary>
+        public void setModels(Dictionary<string, DataModel> models)
+        {
+            this.models = models;
+            foreach (string type in models.Keys)
+            {
+                models[type].attach((IModelObserver)view);
+            }
+        }
+
         public DataModel getModel(string typename)
         {
             return models[typename];

@@ -11,11 +11,10 @@ namespace Generator_2._0
         }
 
         /// <summary>
-        /// Declared virtual without override, so the base genMemberNames called from FieldPanel's
-        /// own methods still runs. Here only the first type is listed, as the numerator/denominator
+        /// Overrides FieldPanel's list: here only the first type is listed, as the numerator/denominator
         /// pair "mem0 &amp; mem1".
         /// </summary>
-        protected virtual void genMemberNames()
+        protected override void genMemberNames()
         {
             this.listView1.Items.Clear();
             if (attributes.Count > 0)

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using Microsoft.VisualBasic;
-using Ini;
 
 namespace Generator_2._0
 {

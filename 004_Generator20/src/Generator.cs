@@ -277,7 +277,7 @@ namespace Generator_2._0
                 //polynomials are generic types so <> must added with its basetype for load
                 if (attr.Contains("Polynom"))
                 {
-                    Type p = typeof(Analysis_Part.Polynom<>);
+                    Type p = loadedAssembly.GetType("Analysis_Part.Polynom`1");
                     // "Polynom<double>" splits into "Polynom" and "double>". The last character is
                     // cut to get the type argument. Arguments other than double are resolved
                     // inside Analysis_Part.exe with the namespace prefixed.

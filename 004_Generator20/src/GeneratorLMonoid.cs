@@ -10,8 +10,6 @@
 using System;
 using System.Collections.Generic;
 using System.CodeDom;
-using Microsoft.Build.Evaluation;
-using Analysis_Part;
 
 namespace Generator_2._0
 {

@@ -8,32 +8,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Generator_2._0
 {
-    // For each view there is a ViewEventArgs class
-
-    // lass used to estxract the Name in Saving and Loading Models
-    public class ViewEventArgs : EventArgs
-    {
-        public string type { get; set; }
-        public string name { get; set; }
-        // checkbox true/false
-        public bool addSetChecked { get; set; }
-    }
-
-    // EventArgs for Controller1
-    public class ViewEventUpdateData : EventArgs
-    {
-        public string type { get; set; }
-        public string name { get; set; }
-        public int numMem { get; set; }
-    }
-
-    // EventArgs for the Controller2 -> nothing special, this is, what data to requeest from model
-    public class ViewEventUpdateDataFree : EventArgs
-    {
-        public string type { get; set; }
-        public string name { get; set; }
-    }
-
     /* Interfaces Implemented by the Viewmodel */
 
 

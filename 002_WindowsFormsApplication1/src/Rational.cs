@@ -9,22 +9,22 @@
 using System;
 using System.Collections.Generic;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
-    public class TestRational : Semiring
+    public class Rational : Semiring
     {
         private int mem0;//Zähler
         private int mem1;//Nenner
         /// <summary>
         /// Leaves both fields at 0; + and - create it this way and then set mem0 and mem1 directly.
         /// </summary>
-        public TestRational()
+        public Rational()
         {
         }
         /// <summary>
         /// Stores s0/s1 as given without reducing; only a zero denominator is changed, to 1.
         /// </summary>
-        public TestRational(int s0, int s1)
+        public Rational(int s0, int s1)
         {
             mem0 = s0;
             mem1 = s1;
@@ -33,7 +33,7 @@ namespace WindowsFormsApplication1
                 mem1 = 1;
             }
         }
-        public TestRational(TestRational x)
+        public Rational(Rational x)
         {
             mem0 = x.mem0;
             mem1 = x.mem1;
@@ -49,7 +49,7 @@ namespace WindowsFormsApplication1
         /// sets mem0 = 3 and the last character closes "4", giving 3/4. For "5" mem1 stays 0 and
         /// becomes 1, giving 5/1.
         /// </summary>
-        public TestRational(string str)
+        public Rational(string str)
         {
             string act = "";
             int count = 0;
@@ -77,20 +77,20 @@ namespace WindowsFormsApplication1
         /// product, then reduces. For 1/2 + 1/3 the numerator is 1*3 + 1*2 = 5 over 6, giving 5/6.
         /// For 1/4 + 1/4 the sum 2/4 reduces to 1/2.
         /// </summary>
-        public static TestRational operator +(TestRational c1, TestRational c2)
+        public static Rational operator +(Rational c1, Rational c2)
         {
             // When either numerator is 0 the other operand comes back as an unreduced copy, so 0/1
             // + 2/4 stays 2/4.
-            if(c1.mem0 == 0 && c2.mem0 == 0) { return new TestRational(0, 1); }
+            if(c1.mem0 == 0 && c2.mem0 == 0) { return new Rational(0, 1); }
             if(c1.mem0 == 0 || c2.mem0 == 0)
             {
-                if(c1.mem0 == 0) { return new TestRational(c2); }
-                return new TestRational(c1);
+                if(c1.mem0 == 0) { return new Rational(c2); }
+                return new Rational(c1);
             }
-            TestRational s = new TestRational();
+            Rational s = new Rational();
             if (c1.mem1 == c2.mem1)
             {
-                s = new TestRational(c1.mem0 + c2.mem0, c1.mem1);
+                s = new Rational(c1.mem0 + c2.mem0, c1.mem1);
             }
             else
             {
@@ -98,30 +98,30 @@ namespace WindowsFormsApplication1
                 s.mem1 = c1.mem1 * c2.mem1;
             }
             // A zero result is set to 0/1 because shortFraction leaves zero numerators untouched.
-            if (s.mem0 == 0) { s = new TestRational(0, 1); }
+            if (s.mem0 == 0) { s = new Rational(0, 1); }
             return shortFraction(s);
         }
 
         /// <summary>
         /// 2/3 * 3/4 gives 6/12, which is reduced to 1/2.
         /// </summary>
-        public static TestRational operator *(TestRational c1, TestRational c2)
+        public static Rational operator *(Rational c1, Rational c2)
         {
-            return shortFraction(new TestRational(c1.mem0 * c2.mem0, c1.mem1 * c2.mem1));
+            return shortFraction(new Rational(c1.mem0 * c2.mem0, c1.mem1 * c2.mem1));
         }
         /// <summary>
         /// Returns a double, not a fraction: 1/4 * 2.0 gives 0.5.
         /// </summary>
-        public static double operator *(TestRational c1, double c2)
+        public static double operator *(Rational c1, double c2)
         {
             return c1.mem0 * c2 / c1.mem1;
         }
         /// <summary>
         /// Scales only the numerator and does not reduce, so 1/2 * 2 gives 2/2.
         /// </summary>
-        public static TestRational operator *(TestRational c1, int c2)
+        public static Rational operator *(Rational c1, int c2)
         {
-            return new TestRational(c1.mem0 * c2, c1.mem1);
+            return new Rational(c1.mem0 * c2, c1.mem1);
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace WindowsFormsApplication1
         /// are compared, so unreduced values still match: 1/2 == 2/4 because 1*4 and 2*2 are both
         /// 4.
         /// </summary>
-        public static bool operator ==(TestRational c1, TestRational c2)
+        public static bool operator ==(Rational c1, Rational c2)
         {
             if(c1.mem0 == 0 && c2.mem0 == 0){ return true; }
             if (c1.mem0 == 0 || c2.mem0 == 0) { return false; }
@@ -149,32 +149,32 @@ namespace WindowsFormsApplication1
         /// Mirrors +. A zero left side gives the negated right side, and a zero right side gives a
         /// copy of the left.
         /// </summary>
-        public static TestRational operator -(TestRational c1, TestRational c2)
+        public static Rational operator -(Rational c1, Rational c2)
         {
-            if (c1.mem0 == 0 && c2.mem0 == 0) { return new TestRational(0, 1); }
+            if (c1.mem0 == 0 && c2.mem0 == 0) { return new Rational(0, 1); }
             if (c1.mem0 == 0 || c2.mem0 == 0)
             {
-                if (c1.mem0 == 0) { return new TestRational(-c2); }
-                return new TestRational(c1);
+                if (c1.mem0 == 0) { return new Rational(-c2); }
+                return new Rational(c1);
             }
-            TestRational s = new TestRational();
+            Rational s = new Rational();
             if (c1.mem1 == c2.mem1)
             {
-                s = new TestRational(c1.mem0 - c2.mem0, c1.mem1);
+                s = new Rational(c1.mem0 - c2.mem0, c1.mem1);
             }
             else
             {
                 s.mem0 = c1.mem0 * c2.mem1 - c2.mem0 * c1.mem1;
                 s.mem1 = c1.mem1 * c2.mem1;
             }
-            if (s.mem0 == 0) { s = new TestRational(0, 1); }
+            if (s.mem0 == 0) { s = new Rational(0, 1); }
             return shortFraction(s);
         }
 
         /// <summary>
         /// Multiplies by the reciprocal of c2, formed by swapping its numerator and denominator.
         /// </summary>
-        public static TestRational operator /(TestRational c1, TestRational c2)
+        public static Rational operator /(Rational c1, Rational c2)
         {
             int de = c2.mem0, no = c2.mem1;
 
@@ -185,12 +185,12 @@ namespace WindowsFormsApplication1
                 no = -no;
                 de = -de;
             }
-            TestRational c3 = new TestRational(no, de);
+            Rational c3 = new Rational(no, de);
             return c1 * c3;
         }
 
 
-        public static bool operator !=(TestRational c1, TestRational c2)
+        public static bool operator !=(Rational c1, Rational c2)
         {
             return !(c1 == c2);
         }
@@ -198,9 +198,9 @@ namespace WindowsFormsApplication1
         /// Returns a reduced copy and leaves a unchanged, with the larger part passed to getGGT
         /// first. For 12/8 the divisor is 4 and the result is 3/2.
         /// </summary>
-        public static TestRational shortFraction(TestRational a)
+        public static Rational shortFraction(Rational a)
         {
-            TestRational b = new TestRational(a);
+            Rational b = new Rational(a);
             if (a.mem0 != 0)
             {
                 int mem0 = a.mem0, mem1 = a.mem1;
@@ -237,19 +237,19 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Negates only the numerator of a copy.
         /// </summary>
-        public static TestRational operator -(TestRational a)
+        public static Rational operator -(Rational a)
         {
-            TestRational y = new TestRational(a);
+            Rational y = new Rational(a);
             y.mem0 = -a.mem0;
             return y;
         }
-        public static new TestRational Zero()
+        public static new Rational Zero()
         {
-            return new TestRational(0, 1);
+            return new Rational(0, 1);
         }
-        public static new TestRational One()
+        public static new Rational One()
         {
-            return new TestRational(1, 1);
+            return new Rational(1, 1);
         }
 
         public override string ToString()
@@ -263,25 +263,25 @@ namespace WindowsFormsApplication1
         /// place on setT and bp. The same Permutation P handed to DownwardElimination is afterwards
         /// applied to the result's multiplicands.
         /// </summary>
-        public static LinearCombination<TestRational> LinearCombination(List<TestRational[]> set, TestRational[] vec)
+        public static LinearCombination<Rational> LinearCombination(List<Rational[]> set, Rational[] vec)
         {
-            List<TestRational[]> setT = Transpose(DeepRowListCopy(set));
+            List<Rational[]> setT = Transpose(DeepRowListCopy(set));
             Permutation P = new Permutation();
-            TestRational[] bp = DeepArrayCopy(vec);
+            Rational[] bp = DeepArrayCopy(vec);
             DownwardElimination(setT, bp, P);
-            LinearCombination<TestRational> l = UpwardElimination(setT, bp);
+            LinearCombination<Rational> l = UpwardElimination(setT, bp);
             P.ApplyTo(l.Multiplicands);
             return l;
         }
 
-        public static void DivideArray(TestRational[] a, TestRational b)
+        public static void DivideArray(Rational[] a, Rational b)
         {
             for (int i = 0; i < a.Length; i++)
             {
                 a[i] = a[i] / b;
             }
         }
-        public static void MultiplyArray(TestRational[] a, TestRational b)
+        public static void MultiplyArray(Rational[] a, Rational b)
         {
             for (int i = 0; i < a.Length; i++)
             {
@@ -291,23 +291,23 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Unlike MultiplyArray, this works on a copy and leaves a unchanged.
         /// </summary>
-        public static TestRational[] MultiplyCopyArray(TestRational[] a, TestRational b)
+        public static Rational[] MultiplyCopyArray(Rational[] a, Rational b)
         {
-            TestRational[] result = CopyArray(a);
+            Rational[] result = CopyArray(a);
             MultiplyArray(result, b);
             return result;
         }
         /// <summary>
         /// Changes a in place; b needs at least as many entries as a.
         /// </summary>
-        public static void SubtractArray(TestRational[] a, TestRational[] b)
+        public static void SubtractArray(Rational[] a, Rational[] b)
         {
             for (int i = 0; i < a.Length; i++)
             {
                 a[i] = a[i] - b[i];
             }
         }
-        public static void AddArray(TestRational[] a, TestRational[] b)
+        public static void AddArray(Rational[] a, Rational[] b)
         {
             for (int i = 0; i < a.Length; i++)
             {
@@ -315,42 +315,42 @@ namespace WindowsFormsApplication1
             }
         }
 
-        public static void SubtractArray(TestRational[] a, TestRational b)
+        public static void SubtractArray(Rational[] a, Rational b)
         {
             for (int i = 0; i < a.Length; i++)
             {
                 a[i] = a[i] - b;
             }
         }
-        public static void AddArray(TestRational[] a, TestRational b)
+        public static void AddArray(Rational[] a, Rational b)
         {
             for (int i = 0; i < a.Length; i++)
             {
                 a[i] = a[i] + b;
             }
         }
-        public static List<TestRational[]> Transpose(List<TestRational[]> a)
+        public static List<Rational[]> Transpose(List<Rational[]> a)
         {
             return Semiring.Transpose(a);
         }
         /// <summary>
         /// Builds new objects from the fields, so no element is shared with a.
         /// </summary>
-        public static TestRational[] CopyArray(TestRational[] a)
+        public static Rational[] CopyArray(Rational[] a)
         {
-            TestRational[] b = new TestRational[a.Length];
+            Rational[] b = new Rational[a.Length];
             for (int i = 0; i < a.Length; i++)
             {
-                b[i] = new TestRational(a[i].mem0, a[i].mem1);
+                b[i] = new Rational(a[i].mem0, a[i].mem1);
             }
             return b;
         }
-        public static TestRational[] DeepArrayCopy(TestRational[] a)
+        public static Rational[] DeepArrayCopy(Rational[] a)
         {
-            TestRational[] returnVector = new TestRational[a.Length];
+            Rational[] returnVector = new Rational[a.Length];
             for (int i = 0; i < a.Length; i++)
             {
-                returnVector[i] = new TestRational(a[i].mem0, a[i].mem1);
+                returnVector[i] = new Rational(a[i].mem0, a[i].mem1);
             }
             return returnVector;
         }
@@ -358,15 +358,15 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Every row and every entry of the returned list is a new object.
         /// </summary>
-        public static List<TestRational[]> DeepRowListCopy(List<TestRational[]> set)
+        public static List<Rational[]> DeepRowListCopy(List<Rational[]> set)
         {
-            List<TestRational[]> returnSet = new List<TestRational[]>();
+            List<Rational[]> returnSet = new List<Rational[]>();
             for (int i = 0; i < set.Count; i++)
             {
-                TestRational[] a = new TestRational[set[i].Length];
+                Rational[] a = new Rational[set[i].Length];
                 for (int j = 0; j < set[i].Length; j++)
                 {
-                    a[j] = new TestRational(set[i][j].mem0, set[i][j].mem1);
+                    a[j] = new Rational(set[i][j].mem0, set[i][j].mem1);
                 }
                 returnSet.Add(a);
             }

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Collections.Generic;
+
+namespace Analysis_Part
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+
+            // One model for the preorders, its constructor sets the singleton
+            Dictionary<string, IModel> models = new Dictionary<string, IModel>();
+            models.Add("PreorderModel", new PreorderModel());
+
+            // One DataManager per semiring class in the config files, since the generator adds
+            // classes there; "name-FiniteLattice" entries share the FiniteLattice model
+            List<string> semirings = new List<string>();
+            semirings.Add("FiniteLattice");
+            foreach (string filename in new string[] { "config_main.txt", "config_ASR.txt", "config_DP.txt", "config_field.txt" })
+            {
+                foreach (string signature in File.ReadAllLines(filename))
+                {
+                    if (signature.Length == 0) continue;
+                    string name = signature.Substring(1, signature.Length - 2);
+                    if (name.EndsWith("-FiniteLattice")) name = "FiniteLattice";
+                    semirings.Add(name);
+                }
+            }
+            foreach (string name in semirings)
+            {
+                Type type = Type.GetType("Analysis_Part." + name);
+                if (type != null && !models.ContainsKey(name))
+                    models.Add(name, (IModel)Activator.CreateInstance(typeof(DataManager<>).MakeGenericType(type)));
+            }
+
+            //Deserialize if autosave.bin exist, its models replace the fresh ones
+            IFormatter formatter = new BinaryFormatter();
+            try
+            {
+                Stream stream = new FileStream("autosave.bin", FileMode.Open, FileAccess.Read, FileShare.Read);
+                try
+                {
+                    Dictionary<string, IModel> saved = (Dictionary<string, IModel>)formatter.Deserialize(stream);
+                    foreach (KeyValuePair<string, IModel> model in saved) models[model.Key] = model.Value;
+                    PreorderModel.setInstance((PreorderModel)models["PreorderModel"]);
+                }
+                catch { }
+                stream.Close();
+            }
+            catch { }
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Form2 view = new Form2();
+            new IncController(view, models);
+            view.autosavePM();
+
+            // the application should start with the view
+            Application.Run(view);
+        }
+    }
+}
