@@ -11,6 +11,7 @@ using System.Collections.Generic;
 
 namespace Analysis_Part
 {
+    [Serializable]
     public class Rational : Semiring
     {
         private int mem0;//Zähler
