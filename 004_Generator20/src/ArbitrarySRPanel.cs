@@ -1246,9 +1246,9 @@ namespace Generator_2._0
             {
                 if (methods.Keys.Contains("LinearCombi") && !methods.Keys.Contains("Division"))
                 {
-                    if (methods["LinearCombi"] == "LargestSolution" || methods["LinearCombi"] == "Gauss-Elimination")
+                    if (methods["LinearCombi"] == "Largest-Solution" || methods["LinearCombi"] == "Gauss-Elimination")
                     {
-                        MessageBox.Show("You must define the / operation, because of LargestSolution or Gauss-Elimination!");
+                        MessageBox.Show("You must define the / operation, because of Largest-Solution or Gauss-Elimination!");
                         return false;
                     }
                 }

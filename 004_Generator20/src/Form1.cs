@@ -551,17 +551,17 @@ namespace Generator_2._0
                 CSharpCodeProvider codeProvider = new CSharpCodeProvider();
                 System.CodeDom.Compiler.CompilerParameters parameters = new System.CodeDom.Compiler.CompilerParameters();
                 parameters.ReferencedAssemblies.Add("System.dll");
-                parameters.ReferencedAssemblies.Add("System.Linq.dll");
+                parameters.ReferencedAssemblies.Add("System.Core.dll");
                 parameters.ReferencedAssemblies.Add("System.Windows.Forms.dll");
                 parameters.ReferencedAssemblies.Add("Microsoft.VisualBasic.dll");
                 parameters.ReferencedAssemblies.Add("System.Drawing.dll");
-                parameters.ReferencedAssemblies.Add(path + "bin\\debug\\Analysis_Part.exe");
+                parameters.ReferencedAssemblies.Add(path + "bin\\Debug\\Analysis_Part.exe");
                 parameters.GenerateExecutable = false;
                 parameters.GenerateInMemory = false;
 
                 CompilerResults results = codeProvider.CompileAssemblyFromFile(parameters, new string[] { classname + ".cs" });
                 richTextBox1.Clear();
-                if (results.Errors.Count > 0)
+                if (results.Errors.HasErrors)
                 {
                     int index = this.richTextBox1.Text.Length;
                     richTextBox1.AppendText("Errors building {0} into {1}" + classname + ".cs" + results.PathToAssembly);
@@ -572,7 +572,7 @@ namespace Generator_2._0
                     this.richTextBox1.Select(index, richTextBox1.Text.Length - index);
                     this.richTextBox1.SelectionColor = Color.Red;
                     this.richTextBox1.Select();
-                    parameters.ReferencedAssemblies.Remove(path + "bin\\debug\\Analysis_Part.exe");
+                    parameters.ReferencedAssemblies.Remove(path + "bin\\Debug\\Analysis_Part.exe");
                 }
                 else
                 {
@@ -623,9 +623,10 @@ namespace Generator_2._0
                     }
 
                     string test2;
-                    if (this.methods.Keys.Contains("Constructor(string)"))
+                    Dictionary<string, string> written = this.getGuiPanel() == "Arbitrary Semiring" ? this.freemethods : this.methods;
+                    if (written.Keys.Contains("Constructor(string)"))
                     {
-                        if (this.methods["Constructor(string)"] == "Write code")
+                        if (!written["Constructor(string)"].Contains("Componentwise"))
                         {
                             test2 = System.IO.File.ReadAllText("config_stringConstr.txt");
                             index = test2.LastIndexOf("#" + this.classname + "#");
@@ -641,7 +642,6 @@ namespace Generator_2._0
                             }
                         }
                     }
-                    else
                     {
                         test2 = System.IO.File.ReadAllText("config_modules.txt");
                         index = test2.LastIndexOf("#" + this.classname + "#");
@@ -955,19 +955,31 @@ namespace Generator_2._0
         {
             string findseppanel = this.getGuiPanel();
             if (findseppanel == "Arbitrary Semiring")
-                Process.Start("help\\help.html");
+                openPage("help\\help.html");
 
             if (findseppanel == "Lattice-based")
-                Process.Start("help\\help.html");
+                openPage("help\\help.html");
 
             if (findseppanel == "Direct Product")
-                Process.Start("help\\help_dp.html");
+                openPage("help\\help_dp.html");
 
             if (findseppanel == "Field-OfFraction")
-                Process.Start("help\\help_field.html");
+                openPage("help\\help_field.html");
 
             if (findseppanel == "Field-Extension")
-                Process.Start("help\\help_fieldext.html");
+                openPage("help\\help_fieldext.html");
+        }
+
+        /// <summary>
+        /// opens a help page; Mono can't shell-execute a document, so on Unix the page goes to xdg-open
+        /// </summary>
+        /// <param name="page"></param>
+        private static void openPage(string page)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + Path.GetFullPath(page.Replace('\\', '/')) + "\"");
+            else
+                Process.Start(page);
         }
 
         /// <summary>
@@ -1176,14 +1188,15 @@ namespace Generator_2._0
 
                 if (comboBox1.SelectedItem != null && !control)
                 {
-                    this.deleteSR(comboBox1.SelectedItem.ToString());
+                    string del = comboBox1.SelectedItem.ToString();
+                    this.deleteSR(del);
                     comboBox1.Items.Remove(comboBox1.SelectedItem);
                     comboBox1.Text = "";
 
-                    bool test = this.controller.checkAllClassname(this.classname_box.Text);
+                    bool test = this.controller.checkAllClassname(del);
                     if (!test)
                     {
-                        this.controller.deletedata(this.classname_box.Text);
+                        this.controller.deletedata(del);
                     }
                 }
             }
@@ -1235,7 +1248,7 @@ namespace Generator_2._0
         public bool updateSrList(string filename, string name)
         {
             string path = System.IO.Directory.GetParent(System.IO.Directory.GetParent(System.IO.Directory.GetParent(System.IO.Directory.GetCurrentDirectory()).ToString()).ToString()).ToString() + "\\Analysis_Part\\Analysis_Part\\";
-            byte[] fileBytes = System.IO.File.ReadAllBytes(path + "bin\\debug\\Analysis_Part.exe");
+            byte[] fileBytes = System.IO.File.ReadAllBytes(path + "bin\\Debug\\Analysis_Part.exe");
             System.Reflection.Assembly assembly = System.Reflection.Assembly.Load(fileBytes);
             string[] lines = System.IO.File.ReadAllLines(filename);
             foreach (string line in lines)
@@ -1303,7 +1316,7 @@ namespace Generator_2._0
                     // update configfile-arbitrarysr
                     string repair = System.IO.File.ReadAllText("config_ASR.txt");
                     index = repair.LastIndexOf("#" + name + "#");
-                    if (index < 0)
+                    if (index < 0 || index != 1)
                         index = repair.LastIndexOf("\n#" + name + "#");
                     int offset = ("#" + name + "#").Length;
                     if (index > 0)
@@ -1323,7 +1336,7 @@ namespace Generator_2._0
                     // update configfile-constructor
                     repair = System.IO.File.ReadAllText("config_stringConstr.txt");
                     index = repair.LastIndexOf("#" + name + "#");
-                    if (index < 0)
+                    if (index < 0 || index != 1)
                         index = repair.LastIndexOf("\n#" + name + "#");
                     offset = ("#" + name + "#").Length;
                     if (index > 0)
@@ -1377,7 +1390,7 @@ namespace Generator_2._0
                     // update configfile-DP
                     repair = System.IO.File.ReadAllText("config_DP.txt");
                     index = repair.LastIndexOf("#" + name + "#");
-                    if (index < 0)
+                    if (index < 0 || index != 1)
                         index = repair.LastIndexOf("\n#" + name + "#");
                     offset = ("#" + name + "#").Length;
                     if (index > 0)
@@ -1389,6 +1402,25 @@ namespace Generator_2._0
                         System.IO.File.WriteAllText("config_DP.txt", repair);
                         targetPath1 = System.IO.Path.Combine(folderpath, "config_DP.txt");
                         targetPath2 = System.IO.Path.Combine(path + "bin\\Debug\\", "config_DP.txt");
+
+                        System.IO.File.Copy(targetPath1, targetPath2, true);
+                    }
+
+                    // update configfile-euclid
+                    repair = System.IO.File.ReadAllText("config_euclid.txt");
+                    index = repair.LastIndexOf("#" + name + "#");
+                    if (index < 0 || index != 1)
+                        index = repair.LastIndexOf("\n#" + name + "#");
+                    offset = ("#" + name + "#").Length;
+                    if (index > 0)
+                    {
+                        if (index > 1)
+                            repair = repair.Remove(index, offset + 1);
+                        if (index == 1)
+                            repair = repair.Remove(index, offset);
+                        System.IO.File.WriteAllText("config_euclid.txt", repair);
+                        targetPath1 = System.IO.Path.Combine(folderpath, "config_euclid.txt");
+                        targetPath2 = System.IO.Path.Combine(path + "bin\\Debug\\", "config_euclid.txt");
 
                         System.IO.File.Copy(targetPath1, targetPath2, true);
                     }

@@ -107,7 +107,7 @@ namespace Generator_2._0
                         // be added. The "else" below binds only to the Largest check.
                         if (key.Value.Contains("Gauss")) getGauss(attributes, targetClass);
                         if (key.Value.Contains("Largest")) targetClass.Members.Add(GeneratorLMonoid.getLargestSolution(attributes, targetClass));
-                        else if (key.Value == "Write code")
+                        else if (!key.Value.Contains("Gauss"))
                         {
                             CodeStatement[] state = extractMethodsStatements(key.Value, "LinearCombination", attributes, finite_SR);
                             targetClass.Members.Add(addNecessaryOperators(targetClass.Name, "find linearcombination", "LinearCombination", "LinearCombination<" + targetClass.Name + ">", state));
@@ -197,7 +197,7 @@ namespace Generator_2._0
             }
 
             //string constructor must generate the allowedStrings method
-            if (methodcode["Constructor(string)"] != "Write code") targetClass.Members.Add(addAllowedString(attributes, finite_SR));
+            if (methodcode["Constructor(string)"].Contains("Componentwise")) targetClass.Members.Add(addAllowedString(attributes, finite_SR));
           
 
             return true;
@@ -271,7 +271,7 @@ namespace Generator_2._0
                 string path = Directory.GetParent(Directory.GetParent(Directory.GetParent(Directory.GetCurrentDirectory()).ToString()).ToString()).ToString() + "\\Analysis_Part\\Analysis_Part\\";
 
                 //loads Analysis_Part.exe from the work folder for types which are not loaded in appdomain
-                byte[] assemblyBytes = File.ReadAllBytes(path+"bin\\debug\\Analysis_Part.exe");
+                byte[] assemblyBytes = File.ReadAllBytes(path+"bin\\Debug\\Analysis_Part.exe");
                 var loadedAssembly = System.Reflection.Assembly.Load(assemblyBytes);
 
                 //polynomials are generic types so <> must added with its basetype for load
@@ -784,7 +784,7 @@ namespace Generator_2._0
                     c.CatchClauses.Add(cc);
                     assign = c;
                 }
-                if (basetypes[i].IsArray || basetypes[i].ToString().Contains("FiniteLattice"))
+                if (attributes[i].Contains("[") || attributes[i].Contains("FiniteLattice"))
                 {
                     if (!attributes[i].Contains("Double") && !attributes[i].Contains("Int") && !attributes[i].Contains("UInt"))
                     {

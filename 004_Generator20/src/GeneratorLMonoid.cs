@@ -212,6 +212,11 @@ namespace Generator_2._0
                         }
                 }//end of switch
             }
+
+            //inequality is always generated
+            CodeStatement[] notransact2 = new CodeStatement[1];
+            notransact2[0] = new CodeExpressionStatement(new CodeVariableReferenceExpression("return !(a==b)"));
+            targetClass.Members.Add(addNecessaryOperators(targetClass.Name, "necessary operator : !=", "operator !=", "System.Boolean", notransact2));
             return true;
         }
         /// <summary>
