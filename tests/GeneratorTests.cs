@@ -247,7 +247,7 @@ namespace Tests
                 Assert.DoesNotContain("#Pair#", File.ReadAllText("config_DP.txt"));
                 Assert.DoesNotContain("#Pair#", File.ReadAllText(Path.Combine(layout.Analysis, "config_DP.txt")));
                 Assert.Null(Assembly.Load(File.ReadAllBytes(Path.Combine(layout.Analysis, "Analysis_Part.exe"))).GetType("Analysis_Part.Pair"));
-                Assert.False(controller.checkAllClassname("Pair") == false);
+                Assert.True(controller.checkAllClassname("Pair"));
             }
         }
 
