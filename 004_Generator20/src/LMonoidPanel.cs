@@ -39,6 +39,17 @@ namespace Generator_2._0
             }
         }
 
+        public override void updateAttributes()
+        {
+            comboBox1.Items.Clear();
+            initSelections("config_modules.txt");
+            initSelections("config_ASR.txt");
+            initSelections("config_field.txt");
+            initSelections("config_DP.txt");
+            initSelections("config_euclid.txt");
+            initSelections("config_main.txt");
+        }
+
         private void InitializeComponent()
         {
             this.panelMain = new Panel();
