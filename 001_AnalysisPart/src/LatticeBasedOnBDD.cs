@@ -111,6 +111,7 @@ namespace Analysis_Part {
             // indices in list order.
             CUDD.InitialiseCUDD(256, 256, 262144, 0.1);
             vars = new CUDDVars();
+            dic.Clear();
             foreach (var word in words) {
                 // Keywords and brackets are what the formula parser treats specially, so such a
                 // name rejects the whole list. Names before the rejected word have already been
@@ -682,6 +683,32 @@ namespace Analysis_Part {
             for (int i = 0; i < (int)Math.Pow(2, vars.GetNumVars()); i++)
                 if (evaluate(i)) bits[i] = true;
             return new FiniteLattice(bits, getPreorderForVariableNumber(vars.GetNumVars()));
+        }
+
+        /// <summary>
+        /// For each vector set[i], the multiplicand starts at One and is met with vec[j]/set[i][j]
+        /// wherever set[i][j] is not below vec[j]. Every set[i] must have at least vec.Length
+        /// entries.
+        /// </summary>
+        public static LinearCombination<LatticeBasedOnBDD> LinearCombination(List<LatticeBasedOnBDD[]> set, LatticeBasedOnBDD[] vec) {
+            // Fields are assigned without new, which C# allows only for a struct, so
+            // LinearCombination is a value type.
+            LinearCombination<LatticeBasedOnBDD> l;
+            l.CombinationExists = true;
+            l.Multiplicands = new LatticeBasedOnBDD[set.Count()];
+            for (int i = 0; i < l.Multiplicands.Length; i++) {
+                l.Multiplicands[i] = One();
+                for (int j = 0; j < vec.Length; j++)
+                    if (!(set[i][j] <= vec[j]))
+                        l.Multiplicands[i] *= ((vec[j] / set[i][j]));
+            }
+            // The combination exists only if, for every component j, vec[j] equals
+            // Matrix.multiplyVectors applied to column j of set and the multiplicands.
+            for (int j = 0; j < vec.Length; j++) {
+                if (!(vec[j] == Matrix<LatticeBasedOnBDD>.multiplyVectors(Matrix<LatticeBasedOnBDD>.getColumn(set, j), l.Multiplicands)))
+                    l.CombinationExists = false;
+            }
+            return l;
         }
 
         /// <summary>

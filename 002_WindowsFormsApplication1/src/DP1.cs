@@ -10,6 +10,7 @@ using System.Collections.Generic;
 
 namespace Analysis_Part
 {
+    [System.Serializable]
     public class DP1
     {
         public Modulo mem0;

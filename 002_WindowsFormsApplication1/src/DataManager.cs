@@ -145,6 +145,8 @@ namespace Analysis_Part
                         transition.Add(arr[i]);
                     }
                     equi_array = getEquiStates(arr[0]);
+                    resultList.Add(arr[0].ToString());
+                    resultList.Add(equi_array);
                 }
                 else
                 {
@@ -163,6 +165,9 @@ namespace Analysis_Part
                         thread.Join();
                         Console.WriteLine("New thread terminated - Main exiting.");
                     }
+                }
+                if (cts) {
+                    resultList.Add("\nCTS bisimulation :  \n" + Matrix<T>.ctsBisim(mat, mat).ToString());
                 }
                 if (threshold) {
                     // Assumes T has a constructor taking a uint.

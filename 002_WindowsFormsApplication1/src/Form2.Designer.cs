@@ -384,6 +384,7 @@ namespace Analysis_Part
             resources.ApplyResources(this.computeCTS_bisim, "computeCTS_bisim");
             this.computeCTS_bisim.Name = "computeCTS_bisim";
             this.computeCTS_bisim.UseVisualStyleBackColor = true;
+            this.computeCTS_bisim.Click += new System.EventHandler(this.computeCTS_bisim_Click);
             // 
             // computeTreshold
             // 

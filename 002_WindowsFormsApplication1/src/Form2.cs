@@ -18,6 +18,7 @@ namespace Analysis_Part
         private const String FL = "FiniteLattice";
         private const String PM = "PreorderModel";
         private const String BDDString = "BDD based finite Lattice";
+        private const String BDD = "LatticeBasedOnBDD";
         private const int RECGEN = 5;
 
         private IController controller;
@@ -131,7 +132,7 @@ namespace Analysis_Part
 
 
                     // Matrix Data
-                    while (structure_type.Contains(FL) || structure_type.Contains(MOD))
+                    while (structure_type.Contains(FL) || structure_type.Contains(MOD) || structure_type.Contains(BDD))
                     {
                         int indexModulo = structure_type.IndexOf("-");
                         if (indexModulo > -1)
@@ -142,6 +143,10 @@ namespace Analysis_Part
                         if (structure_type == MOD)
                         {
                             path = Modulo.modulo.ToString();
+                        }
+                        if (structure_type == BDD)
+                        {
+                            BDDModel.getInstance.loadBDD(path);
                         }
                         break;
                     }
@@ -386,12 +391,12 @@ namespace Analysis_Part
             {
                 update_ViewList();
             }
-            if (e.newList == FL)
+            if (e.newList == FL || e.newList == BDD)
             {
                 if (textBox1.Text != "")
                 {
-                    this.comboBox1.Items.Add(textBox1.Text + "-" + "FiniteLattice");
-                    this.comboBox2.Items.Add(textBox1.Text + "-" + "FiniteLattice");
+                    this.comboBox1.Items.Add(textBox1.Text + "-" + e.newList);
+                    this.comboBox2.Items.Add(textBox1.Text + "-" + e.newList);
                 }
             }
         }
@@ -506,7 +511,7 @@ namespace Analysis_Part
             string o = File.ReadAllText("config_P_FL.txt");
             if(o != "")
             {
-                using (StreamReader reader = new StreamReader("config_P_FL.txt"))
+                using (StringReader reader = new StringReader(o))
                 {
                     string lineline;
                     int rows;                   
@@ -569,7 +574,7 @@ namespace Analysis_Part
                                         controller.getModels().Add(model.Key, model.Value);
                                     }
                                 }
-                                controller.setModels(controller.getModels());        // overwrite controller with models from copy (load to disk)
+                                BDDModel.setInstance((BDDModel)controller.getModels()["BDDModel"]);
 
                             }
                             catch (System.Exception ex)
@@ -662,10 +667,11 @@ namespace Analysis_Part
                     {
                         string name = textBox1.Text;
                         bool check_variable_names = false;
+                        string variables = "";
 
                         try
                         {
-                            string variables = Interaction.InputBox("Please type in the features. Enter the names sparated by a ',', e.g. a,b,c: ", "Features", "", -1, -1);
+                            variables = Interaction.InputBox("Please type in the features. Enter the names sparated by a ',', e.g. a,b,c: ", "Features", "", -1, -1);
                             if (LatticeBasedOnBDD.initialiseVariables(variables))
                                 check_variable_names = true;
                         }
@@ -679,14 +685,14 @@ namespace Analysis_Part
                             bool checkInput = true;
                             while (checkInput)
                             {
-                                s = Interaction.InputBox("Please enter the upgrade features like this :\n1;3;5", "Input", "", -1, -1);
+                                s = Interaction.InputBox("Please enter the upgrade features like this :\na,c", "Input", "", -1, -1);
                                 checkInput = !LatticeBasedOnBDD.initialiseUpgradeFeatures(s);
                             }
                             if (s != "")
                             {
                                 try
                                 {
-                                    create(this, new ViewEvent_CreateMatrix(BDDString, 0, 0, name, null, new string[0], false, 0));
+                                    create(this, new ViewEvent_CreateMatrix("BDDModel", 0, 0, name, new string[] { variables, s }, new string[0], false, 0));
                                 }
                                 catch (Exception excep)
                                 {
@@ -698,7 +704,7 @@ namespace Analysis_Part
                             MessageBox.Show("Please check your Input. You cannot name a feature 'and', 'or', 'not' or 'implies', nor can a feature's name include a ','.");
                     }
                 }
-                else if(comboBox3.Text != MOD)
+                else if(comboBox3.Text != MOD && String.IsNullOrEmpty(textBox1.Text))
                     MessageBox.Show("First please define some name!");
                     // add option to generate mod
                     if(comboBox3.Text == MOD)
@@ -891,6 +897,10 @@ namespace Analysis_Part
                     {
                         PreorderModel.getInstance.loadPreorder(secInput);
                     }
+                    if (trashType == BDD)
+                    {
+                        BDDModel.getInstance.loadBDD(secInput);
+                    }
 
                     #region generateButtons between
                     if (checkedListBox1.CheckedIndices[0] == 0)
@@ -1003,6 +1013,43 @@ namespace Analysis_Part
         }
 
         /// <summary>
+        /// Starts the CTS bisimulation on the selected matrix (form 1).
+        /// </summary>
+        private void computeCTS_bisim_Click(object sender, EventArgs e)
+        {
+            int matrix_form = checkedListBox1.CheckedIndices[0];
+            if (listView1.SelectedItems.Count > 0)
+            {
+                try
+                {
+                    string matrix_name = listView1.SelectedItems[0].Text;
+                    string inputType = listView1.SelectedItems[0].SubItems[1].Text;
+                    int indexModulo = inputType.IndexOf("-");
+                    string trashType = inputType;
+                    if (indexModulo > 0)
+                    {
+                        trashType = inputType.Substring(0, indexModulo);
+                    }
+                    string secInput = inputType.Substring(indexModulo + 1, inputType.Length - indexModulo - 1);
+                    if (trashType == MOD)
+                    {
+                        Modulo.modulo = Convert.ToInt32(secInput);
+                    }
+                    if (trashType == FL)
+                    {
+                        PreorderModel.getInstance.loadPreorder(secInput);
+                    }
+                    load_and_compute(this, new ViewEvent_Algorithms(matrix_name, trashType, matrix_form, false, false, false, true));
+                }
+                catch (Exception excep)
+                {
+                    MessageBox.Show("No matrix exists. \n" + excep.ToString());
+                }
+            }
+            else MessageBox.Show("Select a matrix");
+        }
+
+        /// <summary>
         /// Saves the content of the matrix box to a text file.
         /// </summary>
         private void saveResultsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1040,7 +1087,9 @@ namespace Analysis_Part
             {
                 foreach (ListViewItem item in ItemsToRemove)
                 {
-                    remove(this, new ViewEvent_Selection(item.SubItems[0].Text, item.SubItems[1].Text, false, checkedListBox1.CheckedIndices[0]));
+                    string inputType = item.SubItems[1].Text;
+                    if (inputType.IndexOf("-") > 0) inputType = inputType.Substring(0, inputType.IndexOf("-"));
+                    remove(this, new ViewEvent_Selection(item.SubItems[0].Text, inputType, false, checkedListBox1.CheckedIndices[0]));
                     listView1.Items.Remove(item);
                 }
             }

@@ -89,8 +89,8 @@ namespace Analysis_Part
             try
             {
                 getTypeModel(e.type).create(e.type, e.input, e.alphabet, e.name, e.r, e.c, e.viz, e.matrix_form);
-                // Only creating a preorder triggers the autosave.
-                if (e.type == "PreorderModel") {
+                // Only creating a preorder or a BDD lattice triggers the autosave.
+                if (e.type == "PreorderModel" || e.type == "BDDModel") {
                     save_data("autosave");
                 }
 
@@ -103,9 +103,7 @@ namespace Analysis_Part
         }
         /// <summary>
         /// With "autosave", this also writes the list of stored type names and their private field
-        /// types to the config file. Models with no entries are then dropped from the live
-        /// dictionary, not just from the file, so later lookups for them fail until they are
-        /// registered again.
+        /// types to the config file, and the preorders to config_P_FL.txt, which the start reads back.
         /// </summary>
         public void save_data(string filename)
         {
@@ -133,9 +131,7 @@ namespace Analysis_Part
                     else { autosave_notSave.Add(str); }
                 }
                 File.WriteAllText("config_lastsession_save.txt", all_sr_types);
-            }
-            for (int i = 0; i < autosave_notSave.Count; i++) {
-                models.Remove(autosave_notSave[i]);
+                File.WriteAllText("config_P_FL.txt", PreorderModel.getInstance.save_currentStateofData());
             }
             // A ".bin" suffix is cut off and added back, so "x.bin" and "x" write the same file.
             // Contains also matches ".bin" in the middle of a name, and the last four characters
@@ -164,7 +160,7 @@ namespace Analysis_Part
             List<string> names = new List<string>();
             foreach (string s in models.Keys) {
                 for (int j = 0; j < models[s].getNames(matrix_form).Count(); j++) { 
-                    if(s != "PreorderModel")names.Add(models[s].getNames(matrix_form)[j]);
+                    if(s != "PreorderModel" && s != "BDDModel")names.Add(models[s].getNames(matrix_form)[j]);
                 }
             }
             return names;

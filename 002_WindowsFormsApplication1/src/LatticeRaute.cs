@@ -358,6 +358,7 @@ namespace Analysis_Part
     /// Fixed point over [0,1]: z / 1000000000 is the value, so One is z = 1000000000. + is max, *
     /// is product, and the meet is infimum.
     /// </summary>
+    [Serializable]
     class LMonoidMaxTimes
     {
         private uint z;

@@ -260,8 +260,8 @@ namespace Analysis_Part
                 // tag added by create, so j steps by two per pass and names[j + 1] is that tag.
                 returnstring += +preorders[names[j]].predecessors.Count() + " \n";
 
-                //output for the lattice
-                for (int i = 0; i < preorders[names[j]].predecessors.Count(); i++)
+                //output for the lattice, from the top index down, since create numbers the names from r-1 down
+                for (int i = preorders[names[j]].predecessors.Count() - 1; i >= 0; i--)
                 {
                     returnstring += preorders[names[j]].names[i] + ">";
                     for (int p = 0; p < preorders[names[j]].predecessors[i].Count(); p++)
@@ -271,7 +271,7 @@ namespace Analysis_Part
                     }
                     // Each element's entry ends with ';' except the last one that has
                     // predecessors, so a line reads like "a>b,c;b>;c>".
-                    if (i != preorders[names[j]].predecessors.Count() - 1 && preorders[names[j]].predecessors[i].Count() > 0) returnstring += ";";
+                    if (i != 0 && preorders[names[j]].predecessors[i].Count() > 0) returnstring += ";";
                     if (preorders[names[j]].predecessors[i].Count() == 0) returnstring += ";";
                 }
                 returnstring += "\n";

@@ -21,11 +21,13 @@ namespace Analysis_Part
             // One model for the preorders, its constructor sets the singleton
             Dictionary<string, IModel> models = new Dictionary<string, IModel>();
             models.Add("PreorderModel", new PreorderModel());
+            models.Add("BDDModel", new BDDModel());
 
             // One DataManager per semiring class in the config files, since the generator adds
-            // classes there; "name-FiniteLattice" entries share the FiniteLattice model
+            // classes there; "name-FiniteLattice" and "name-LatticeBasedOnBDD" entries share one model
             List<string> semirings = new List<string>();
             semirings.Add("FiniteLattice");
+            semirings.Add("LatticeBasedOnBDD");
             foreach (string filename in new string[] { "config_main.txt", "config_ASR.txt", "config_DP.txt", "config_field.txt" })
             {
                 foreach (string signature in File.ReadAllLines(filename))
@@ -33,6 +35,7 @@ namespace Analysis_Part
                     if (signature.Length == 0) continue;
                     string name = signature.Substring(1, signature.Length - 2);
                     if (name.EndsWith("-FiniteLattice")) name = "FiniteLattice";
+                    if (name.EndsWith("-LatticeBasedOnBDD")) name = "LatticeBasedOnBDD";
                     semirings.Add(name);
                 }
             }
@@ -53,6 +56,7 @@ namespace Analysis_Part
                     Dictionary<string, IModel> saved = (Dictionary<string, IModel>)formatter.Deserialize(stream);
                     foreach (KeyValuePair<string, IModel> model in saved) models[model.Key] = model.Value;
                     PreorderModel.setInstance((PreorderModel)models["PreorderModel"]);
+                    BDDModel.setInstance((BDDModel)models["BDDModel"]);
                 }
                 catch { }
                 stream.Close();
@@ -63,7 +67,8 @@ namespace Analysis_Part
             Application.SetCompatibleTextRenderingDefault(false);
             Form2 view = new Form2();
             new IncController(view, models);
-            view.autosavePM();
+            // the preorders come back from config_P_FL.txt unless autosave.bin held them
+            if (PreorderModel.getInstance.names.Count == 0) view.autosavePM();
 
             // the application should start with the view
             Application.Run(view);

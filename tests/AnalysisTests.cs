@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using Analysis_Part;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Answers the modal dialogs (InputBox, MessageBox, file dialogs) that open while it lives: types the next
+    /// reply into a dialog that takes text, records every message, and presses the dialog's accepting button.
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        readonly Timer timer = new Timer { Interval = 100 };
+        readonly Queue<string> replies;
+        readonly HashSet<Form> answered = new HashSet<Form>();
+        public readonly List<string> Messages = new List<string>();
+
+        public Dialogs(params string[] replies)
+        {
+            this.replies = new Queue<string>(replies);
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && answered.Add(f)).ToArray())
+                {
+                    FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null) Messages.Add((string)text.GetValue(dialog));
+                    Control input = (Control)dialog.Controls.OfType<TextBox>().FirstOrDefault()
+                        ?? dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (input != null) input.Text = this.replies.Count > 0 ? this.replies.Dequeue() : "";
+                    Button accept = dialog.Controls.OfType<Button>().FirstOrDefault(b => new[] { "OK", "Yes", "Save", "Open" }.Contains(b.Text));
+                    // pressed after this tick returns, so that a dialog the button opens is answered too
+                    dialog.BeginInvoke((Action)(() => { if (accept != null) accept.PerformClick(); else dialog.Close(); }));
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose() { timer.Dispose(); }
+    }
+
+    public class AnalysisTests
+    {
+        /// <summary>
+        /// The models, Form2 and IncController joined as Program.Main joins them: PreorderModel, BDDModel and
+        /// one DataManager per semiring named in the config files, FiniteLattice and LatticeBasedOnBDD.
+        /// </summary>
+        static Form2 Start(out IController controller)
+        {
+            var models = new Dictionary<string, IModel> { { "PreorderModel", new PreorderModel() }, { "BDDModel", new BDDModel() } };
+            IEnumerable<string> config = File.ReadAllLines("config_main.txt").Concat(File.ReadAllLines("config_field.txt")).Where(l => l != "").Select(l => l.Trim('#'));
+            foreach (string name in new[] { "FiniteLattice", "LatticeBasedOnBDD" }.Concat(config))
+                models[name] = (IModel)Activator.CreateInstance(typeof(DataManager<>).MakeGenericType(typeof(Form2).Assembly.GetType("Analysis_Part." + name)));
+            var view = new Form2();
+            controller = new IncController(view, models);
+            view.autosavePM();
+            view.Show();
+            return view;
+        }
+
+        static T Get<T>(Form view, string name) where T : Control { return (T)view.Controls.Find(name, true)[0]; }
+
+        static void Menu(Form view, string name)
+        {
+            ((ToolStripMenuItem)typeof(Form2).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).PerformClick();
+        }
+
+        static string Result(Form view) { return Get<RichTextBox>(view, "matrixBox2").Text; }
+
+        /// <summary>
+        /// fills the matrix controls and presses "Create matrix"
+        /// </summary>
+        static void Create(Form view, string name, string semiring, string cells, int form = 0, string box = "comboBox1")
+        {
+            Get<CheckedListBox>(view, "checkedListBox1").SetItemChecked(form, true);
+            Get<TextBox>(view, "textBox1").Text = name;
+            Get<ComboBox>(view, box).SelectedItem = semiring;
+            Get<RichTextBox>(view, "matrixBox2").Text = cells;
+            Get<Button>(view, "generateMatrix").PerformClick();
+        }
+
+        /// <summary>
+        /// selects the matrix in the list and presses a job button; the matrix box then holds the result
+        /// </summary>
+        static void Run(Form view, string matrix, string button)
+        {
+            Get<RichTextBox>(view, "matrixBox2").Clear();
+            ListView list = Get<ListView>(view, "listView1");
+            list.SelectedItems.Clear();
+            list.Items.Cast<ListViewItem>().First(i => i.Text == matrix).Selected = true;
+            Get<Button>(view, button).PerformClick();
+        }
+
+        /// <summary>
+        /// defines a finite structure through the "Generate" button, answering its input boxes
+        /// </summary>
+        static List<string> Define(Form view, string structure, string name, params string[] replies)
+        {
+            Get<TextBox>(view, "textBox1").Text = name;
+            Get<ComboBox>(view, "comboBox3").SelectedItem = structure;
+            using (var dialogs = new Dialogs(replies))
+            {
+                Get<Button>(view, "generateFiniteSemiring").PerformClick();
+                return dialogs.Messages;
+            }
+        }
+
+        // two states that swap on the one letter and end with the same weight: they are equal
+        const string Swap = "0 1\n1 0\n1 1";
+
+        [Fact]
+        public void AlgorithmBOnAModuloMatrix()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Modulo.modulo = 5;
+                Create(view, "M", "Modulo", Swap);
+                Create(view, "N", "Modulo", "0 1\n1 0\n1 0");
+                Run(view, "M", "startAlgorithmB_result");
+                Assert.Contains("Equal states are:\n1,2", Result(view));
+                Run(view, "N", "startAlgorithmB_result");
+                Assert.DoesNotContain("1,2", Result(view).Substring(Result(view).IndexOf("Equal states")));
+            }
+        }
+
+        [Theory]
+        [InlineData("Modulo", "1 2")]
+        [InlineData("DP2", "1,1,2 2,1,3")]
+        [InlineData("Info", "[1.5],[1,2],1i1 [2],[3,4],2i0")]
+        [InlineData("String0", "[1,2],[1.5],[3,4] [1,3],[2],[1,2]")]
+        [InlineData("Test1", "1,2 3,4")]
+        [InlineData("Versch", "1,1,2,1,3,2 2,1,3,1,1,2")]
+        [InlineData("LatticeRaute", "a b")]
+        [InlineData("LatticeZ", "3 -2")]
+        [InlineData("LMonoidMaxTimes", "5 7")]
+        [InlineData("Complex", "1.5i2 0i1")]
+        [InlineData("Rational", "1,2 3,4")]
+        public void CreateAMatrixOverEachListedSemiring(string semiring, string cells)
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out IController controller);
+                using (var dialogs = new Dialogs())
+                {
+                    Create(view, "A", semiring, cells.Replace(' ', '\n'));
+                    Assert.Empty(dialogs.Messages);
+                }
+                ListViewItem row = Get<ListView>(view, "listView1").Items[0];
+                Assert.Equal("A", row.Text);
+                Assert.StartsWith(semiring, row.SubItems[1].Text);
+            }
+        }
+
+        [Fact]
+        public void PickingASemiringShowsItsSchemaOrTheDownSetsOfThePreorder()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Define(view, "FiniteLattice", "P", "3", "c>a,b");
+                Get<ComboBox>(view, "comboBox1").SelectedItem = "Complex";
+                Assert.Equal(Complex.inputSchema(), Get<RichTextBox>(view, "matrixInputBox").Text);
+                Get<ComboBox>(view, "comboBox1").SelectedItem = "P-FiniteLattice";
+                string[] shown = Get<ListView>(view, "listView2").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                Assert.Equal(new[] { "-", "b", "a", "c,a,b", "+" }, shown);
+            }
+        }
+
+        [Fact]
+        public void DefineAFiniteLatticeFromAPreorderAndAModulus()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Assert.Empty(Define(view, "FiniteLattice", "L", "3", "c>a,b"));
+                Assert.Contains("L-FiniteLattice", Get<ComboBox>(view, "comboBox1").Items.Cast<string>());
+                Assert.Contains("#L-FiniteLattice#", File.ReadAllText("config_ASR.txt"));
+                Assert.Empty(Define(view, "Modulo", "", "7"));
+                Assert.Equal(7, Modulo.modulo);
+            }
+        }
+
+        [Fact]
+        public void DefineABddLatticeAndRunAlgorithmBOverIt()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Assert.Empty(Define(view, "BDD based finite Lattice", "B", "x,y", "y"));
+                Create(view, "W", "B-LatticeBasedOnBDD", "x y\ny x\nx x");
+                Run(view, "W", "startAlgorithmB_result");
+                Assert.Contains("Equal states are:\n1,2", Result(view));
+                Assert.Contains("#B-LatticeBasedOnBDD#", File.ReadAllText("config_ASR.txt"));
+            }
+        }
+
+        [Fact]
+        public void SelectingAMatrixEnablesItsJobsShowsItsDimensionAndDrawsItsGraph()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Get<CheckBox>(view, "image").Checked = true;
+                Create(view, "M", "Modulo", Swap);
+                File.Delete("test_gviz.png");
+                Run(view, "M", "startAlgorithmB_result");
+                Assert.True(Get<Button>(view, "startAlgorithmB_opt").Enabled);
+                Assert.Equal("2 x 3", Get<TextBox>(view, "dimension").Text);
+                Assert.True(new FileInfo("test_gviz.png").Length > new FileInfo("no_viz.png").Length);
+                Assert.NotNull(Get<PictureBox>(view, "pictureBox1").Image);
+            }
+        }
+
+        [Fact]
+        public void AlgorithmBCompleteShowsEveryStep()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Modulo.modulo = 5;
+                Create(view, "M", "Modulo", Swap);
+                Run(view, "M", "startAlgorithmB_complete");
+                Assert.Contains(" d1 : ", Result(view));
+                Assert.Contains(" m2 : ", Result(view));
+                Assert.Contains("Equal states are:\n1,2", Result(view));
+            }
+        }
+
+        [Fact]
+        public void OptimizedAlgorithmBShowsItsResult()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Modulo.modulo = 5;
+                Create(view, "M", "Modulo", Swap);
+                Run(view, "M", "startAlgorithmB_opt");
+                Assert.Contains("Equal states are:\n1,2", Result(view));
+            }
+        }
+
+        [Fact]
+        public void UpToCongruenceComparesTwoVectors()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Create(view, "L", "LatticeRaute", "0 1\n1 0\n1 1");
+                using (var dialogs = new Dialogs("1 0", "0 1"))
+                {
+                    Run(view, "L", "start_up_to_Algorihtm");
+                    Assert.Contains("The vectors are language equivalent.", dialogs.Messages);
+                }
+            }
+        }
+
+        [Fact]
+        public void ThresholdCheckOverLMonoidMaxTimes()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Create(view, "T", "LMonoidMaxTimes", "0 500000000\n500000000 0\n1000000000 1000000000");
+                // from the first state every word weighs at most 1 and the letter weighs 0.5
+                foreach (string[] threshold in new[] { new[] { "0", "Threshold respected." }, new[] { "1000000000", "Threshold not respected." } })
+                {
+                    Get<RichTextBox>(view, "richTextBox1").Text = threshold[0];
+                    using (var dialogs = new Dialogs("1000000000 0"))
+                    {
+                        Run(view, "T", "computeTreshold");
+                        Assert.Contains(threshold[1], dialogs.Messages);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void CtsBisimulationOfAFormOneMatrix()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Create(view, "C", "LatticeRaute", "0 1\n1 0", 1);
+                Run(view, "C", "computeCTS_bisim");
+                Assert.Contains("CTS bisimulation", Result(view));
+            }
+        }
+
+        [Fact]
+        public void DeleteKeyRemovesTheSelectedMatrixFromItsModel()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out IController controller);
+                Modulo.modulo = 5;
+                Create(view, "M", "Modulo", Swap);
+                ListView list = Get<ListView>(view, "listView1");
+                list.Items[0].Selected = true;
+                typeof(Form2).GetMethod("listView1_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { list, new KeyEventArgs(Keys.Delete) });
+                Assert.Empty(controller.models_forwards(0));
+                Create(view, "M", "Modulo", Swap);
+                Assert.Single(list.Items);
+            }
+        }
+
+        [Fact]
+        public void TheCheckedFormPicksTheListedMatrices()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Create(view, "W", "LatticeRaute", "0 1\n1 0\n1 1", 0);
+                Create(view, "C", "LatticeRaute", "0 1\n1 0", 1);
+                Assert.Equal(new[] { "C" }, Get<ListView>(view, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text));
+                Get<CheckedListBox>(view, "checkedListBox1").SetItemChecked(0, true);
+                Assert.False(Get<CheckedListBox>(view, "checkedListBox1").GetItemChecked(1));
+                Get<CheckedListBox>(view, "checkedListBox1").SelectedIndex = 0;
+                Assert.Equal(new[] { "W" }, Get<ListView>(view, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+        }
+
+        [Fact]
+        public void SaveWritesEverySemiringsMatrices()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out IController controller);
+                Create(view, "T", "LMonoidMaxTimes", "5\n7");
+                Create(view, "R", "Rational", "1,2\n3,4");
+                // what "speichern" calls with the file its dialog returns
+                using (var dialogs = new Dialogs())
+                {
+                    controller.save_data(Path.GetFullPath("saved"));
+                    Assert.Empty(dialogs.Messages);
+                }
+                using (var stream = File.OpenRead("saved.bin"))
+                {
+                    var saved = (Dictionary<string, IModel>)new BinaryFormatter().Deserialize(stream);
+                    Assert.Equal(new List<string> { "T", "LMonoidMaxTimes" }, saved["LMonoidMaxTimes"].getNames(0));
+                }
+            }
+        }
+
+        [Fact]
+        public void SaveResultsWritesTheMatrixBox()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Get<RichTextBox>(view, "matrixBox2").Text = "result text";
+                using (new Dialogs(Path.GetFullPath("results.txt")))
+                    Menu(view, "saveResultsToolStripMenuItem");
+                Assert.Equal("result text", File.ReadAllText("results.txt"));
+            }
+        }
+
+        [Fact]
+        public void AutosaveKeepsEmptyModelsAndWritesThePreorders()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out IController controller);
+                Define(view, "FiniteLattice", "L", "3", "c>a,b");
+                Modulo.modulo = 5;
+                Create(view, "M", "Modulo", Swap);
+                Assert.Single(Get<ListView>(view, "listView1").Items);
+                Assert.True(File.Exists("autosave.bin"));
+            }
+        }
+
+        [Fact]
+        public void APreorderRebuiltAtTheNextStartKeepsItsElementIndices()
+        {
+            using (new Layout(false))
+            {
+                Define(Start(out _), "FiniteLattice", "P", "4", "g>b,c;d>b");
+                Preorder before = PreorderModel.getInstance.preorders["P"];
+                using (var dialogs = new Dialogs()) { Start(out _); Assert.Empty(dialogs.Messages); }
+                Preorder after = PreorderModel.getInstance.preorders["P"];
+                Assert.Equal(before.names, after.names);
+                Assert.Equal(before.predecessors.Select(p => string.Join(",", p)), after.predecessors.Select(p => string.Join(",", p)));
+            }
+        }
+    }
+}
