@@ -260,6 +260,7 @@ namespace Tests
                 models["Direct Product"].saveData("Pair", "Direct Product", new List<string> { "Complex" }, null);
                 string generator = layout.Generator;
                 Click(form, "compile_build_click");
+                Application.DoEvents(); // takes the quit message Application.Exit posts, as the generator's own loop would
                 Process analysis = null;
                 for (int i = 0; i < 50 && analysis == null; i++, System.Threading.Thread.Sleep(100))
                     analysis = Process.GetProcesses().FirstOrDefault(p => { try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(layout.Root); } catch { return false; } });
