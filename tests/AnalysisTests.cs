@@ -18,7 +18,7 @@ namespace Tests
     {
         readonly Timer timer = new Timer { Interval = 100 };
         readonly Queue<string> replies;
-        readonly HashSet<Form> answered = new HashSet<Form>();
+        readonly HashSet<Form> seen = new HashSet<Form>(), answered = new HashSet<Form>();
         public readonly List<string> Messages = new List<string>();
 
         public Dialogs(params string[] replies)
@@ -26,7 +26,8 @@ namespace Tests
             this.replies = new Queue<string>(replies);
             timer.Tick += (s, e) =>
             {
-                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && answered.Add(f)).ToArray())
+                // a dialog is answered a tick after it shows: a file dialog closed while it still makes its thumbnails hangs
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !seen.Add(f) && answered.Add(f)).ToArray())
                 {
                     FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (text != null) Messages.Add((string)text.GetValue(dialog));
@@ -344,6 +345,26 @@ namespace Tests
                     var saved = (Dictionary<string, IModel>)new BinaryFormatter().Deserialize(stream);
                     Assert.Equal(new List<string> { "T", "LMonoidMaxTimes" }, saved["LMonoidMaxTimes"].getNames(0));
                 }
+            }
+        }
+
+        [Fact]
+        public void LoadBringsBackTheSavedMatricesAndShowsResultsOnce()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out IController controller);
+                Modulo.modulo = 5;
+                Create(view, "M", "Modulo", Swap);
+                controller.save_data(Path.GetFullPath("saved"));
+                view = Start(out _);
+                using (var dialogs = new Dialogs(Path.GetFullPath("saved.bin")))
+                {
+                    Menu(view, "ladenToolStripMenuItem");
+                    Assert.Empty(dialogs.Messages);
+                }
+                Run(view, "M", "startAlgorithmB_result");
+                Assert.Single(Result(view).Split(new[] { "Equal states are:" }, StringSplitOptions.None).Skip(1));
             }
         }
 
