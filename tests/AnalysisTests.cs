@@ -262,6 +262,25 @@ namespace Tests
         }
 
         [Fact]
+        public void UpToCongruenceOverTheDefinedFiniteLattices()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                Define(view, "FiniteLattice", "L", "3", "c>a,b");
+                Create(view, "F", "L-FiniteLattice", "a b\nb a\na,b a,b");
+                Define(view, "BDD based finite Lattice", "B", "x,y", "y");
+                Create(view, "W", "B-LatticeBasedOnBDD", "x y\ny x\nx x");
+                foreach (string[] run in new[] { new[] { "F", "a b", "b a" }, new[] { "W", "x y", "y x" } })
+                    using (var dialogs = new Dialogs(run[1], run[2]))
+                    {
+                        Run(view, run[0], "start_up_to_Algorihtm");
+                        Assert.Contains("The vectors are language equivalent.", dialogs.Messages);
+                    }
+            }
+        }
+
+        [Fact]
         public void ThresholdCheckOverLMonoidMaxTimes()
         {
             using (new Layout(false))

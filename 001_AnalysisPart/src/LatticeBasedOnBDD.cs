@@ -607,6 +607,14 @@ namespace Analysis_Part {
             return a * b == a;
         }
 
+        public static bool operator >(LatticeBasedOnBDD a, LatticeBasedOnBDD b) {
+            return a >= b && a != b;
+        }
+
+        public static bool operator <(LatticeBasedOnBDD a, LatticeBasedOnBDD b) {
+            return a <= b && a != b;
+        }
+
         public void print(){
             CUDD.Print.PrintVector(value, vars);
         }

@@ -293,6 +293,16 @@ namespace Analysis_Part
             return (true);
         }
 
+        public static bool operator >(FiniteLattice c1, FiniteLattice c2)
+        {
+            return c1 >= c2 && c1 != c2;
+        }
+
+        public static bool operator <(FiniteLattice c1, FiniteLattice c2)
+        {
+            return c1 <= c2 && c1 != c2;
+        }
+
         /// <summary>
         /// Lists member names in index order, e.g. {a,c}. The do loop finds and writes the first
         /// member without a leading comma and leaves firstPointer just past it; with no members it
