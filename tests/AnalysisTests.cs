@@ -287,7 +287,7 @@ namespace Tests
             {
                 Form2 view = Start(out _);
                 Create(view, "T", "LMonoidMaxTimes", "0 500000000\n500000000 0\n1000000000 1000000000");
-                // from the first state every word weighs at most 1 and the letter weighs 0.5
+                // the string constructor reads only the digits after the first two characters, so these cells are all 0
                 foreach (string[] threshold in new[] { new[] { "0", "Threshold respected." }, new[] { "1000000000", "Threshold not respected." } })
                 {
                     Get<RichTextBox>(view, "richTextBox1").Text = threshold[0];
