@@ -1,6 +1,6 @@
 using System;
 
-namespace WindowsFormsApplication1 {
+namespace Analysis_Part {
     /// <summary>
     /// Class2 declares its own static x, which hides this one; One always prints this class's x and
     /// builds a Class1, never a Class2.

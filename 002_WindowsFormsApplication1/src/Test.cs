@@ -1,14 +1,11 @@
 using System;
 using System.Windows.Forms;
-using QuickGraph;
-using QuickGraph.Graphviz;
-using QuickGraph.Graphviz.Dot;
 using GraphVizWrapper;
 using GraphVizWrapper.Queries;
 using GraphVizWrapper.Commands;
 using Microsoft.VisualBasic;
 
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
     public class ViewEventArgs : EventArgs
     {

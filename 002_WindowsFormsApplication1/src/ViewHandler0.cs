@@ -1,3 +1,3 @@
-namespace WindowsFormsApplication1
+namespace Analysis_Part
 {
 }
