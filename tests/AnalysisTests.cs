@@ -64,6 +64,25 @@ namespace Tests
             return view;
         }
 
+        /// <summary>
+        /// starts the program through its Main, hands its window to the check once it shows, then closes it
+        /// </summary>
+        static void Main(Action<Form2> check)
+        {
+            Exception failure = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                timer.Dispose();
+                Form2 view = Application.OpenForms.OfType<Form2>().Last();
+                try { check(view); } catch (Exception ex) { failure = ex; }
+                view.Close();
+            };
+            timer.Start();
+            typeof(Form2).Assembly.EntryPoint.Invoke(null, null);
+            if (failure != null) throw failure;
+        }
+
         static T Get<T>(Form view, string name) where T : Control { return (T)view.Controls.Find(name, true)[0]; }
 
         static void Menu(Form view, string name)
@@ -268,7 +287,14 @@ namespace Tests
             {
                 Form2 view = Start(out _);
                 Define(view, "FiniteLattice", "L", "3", "c>a,b");
-                Create(view, "F", "L-FiniteLattice", "a b\nb a\na,b a,b");
+                Create(view, "F", "L-FiniteLattice", "a b\nb a\na,b a,b", box: "comboBox2");
+                // with the lattice still picked in the lower list, a semiring picked above is refused
+                using (var dialogs = new Dialogs())
+                {
+                    Create(view, "X", "Modulo", "1");
+                    Assert.Equal(new[] { "Please select only one structure!" }, dialogs.Messages);
+                }
+                Get<ComboBox>(view, "comboBox2").SelectedIndex = -1;
                 Define(view, "BDD based finite Lattice", "B", "x,y", "y");
                 Create(view, "W", "B-LatticeBasedOnBDD", "x y\ny x\nx x");
                 foreach (string[] run in new[] { new[] { "F", "a b", "b a" }, new[] { "W", "x y", "y x" } })
@@ -286,12 +312,15 @@ namespace Tests
             using (new Layout(false))
             {
                 Form2 view = Start(out _);
-                Create(view, "T", "LMonoidMaxTimes", "0 500000000\n500000000 0\n1000000000 1000000000");
-                // the string constructor reads only the digits after the first two characters, so these cells are all 0
+                Create(view, "T", "LMonoidMaxTimes", "1 0.5\n0 1\n0 0.5");
+                Run(view, "T", "startAlgorithmB_complete");
+                // the input matrix comes back with the cells read as written: One as 1, 0.5 as 0.500000000
+                Assert.Contains("1  0.500000000  \n0  1  \n", Result(view));
+                // the start vector's first state ends with weight 0, below the threshold One (the raw uint 1000000000)
                 foreach (string[] threshold in new[] { new[] { "0", "Threshold respected." }, new[] { "1000000000", "Threshold not respected." } })
                 {
                     Get<RichTextBox>(view, "richTextBox1").Text = threshold[0];
-                    using (var dialogs = new Dialogs("1000000000 0"))
+                    using (var dialogs = new Dialogs("1 0"))
                     {
                         Run(view, "T", "computeTreshold");
                         Assert.Contains(threshold[1], dialogs.Messages);
@@ -334,6 +363,14 @@ namespace Tests
         {
             using (new Layout(false))
             {
+                // ticked at a first start, before any matrix or graph exists
+                File.Delete("test_gviz.png");
+                Main(started =>
+                {
+                    Get<CheckedListBox>(started, "checkedListBox1").SetItemChecked(1, true);
+                    Get<CheckedListBox>(started, "checkedListBox1").SelectedIndex = 1;
+                    Assert.Empty(Get<ListView>(started, "listView1").Items);
+                });
                 Form2 view = Start(out _);
                 Create(view, "W", "LatticeRaute", "0 1\n1 0\n1 1", 0);
                 Create(view, "C", "LatticeRaute", "0 1\n1 0", 1);
@@ -411,6 +448,9 @@ namespace Tests
                 Create(view, "M", "Modulo", Swap);
                 Assert.Single(Get<ListView>(view, "listView1").Items);
                 Assert.True(File.Exists("autosave.bin"));
+                // what "Start Generator 2.0" saves before it leaves; the next start lists the matrix
+                controller.save_data("autosave");
+                Main(restarted => Assert.Equal(new[] { "M" }, Get<ListView>(restarted, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text)));
             }
         }
 

@@ -121,9 +121,9 @@ namespace Analysis_Part
             int matrix_form = checkedListBox1.CheckedIndices[0];
             if (textBox1.Text != "")
             {
-                if (comboBox1.SelectedIndex > -1 && comboBox2.SelectedIndex < 1 || comboBox2.SelectedIndex > -1 && comboBox1.SelectedIndex < 1)
+                if (comboBox1.SelectedIndex > -1 && comboBox2.SelectedIndex < 0 || comboBox2.SelectedIndex > -1 && comboBox1.SelectedIndex < 0)
                 {
-                    string structure_type = comboBox1.GetItemText(comboBox1.SelectedItem);
+                    string structure_type = comboBox1.SelectedItem == null ? "" : comboBox1.GetItemText(comboBox1.SelectedItem);
 
                     if (structure_type == "")
                         structure_type = comboBox2.GetItemText(comboBox2.SelectedItem);

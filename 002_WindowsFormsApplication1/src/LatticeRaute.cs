@@ -372,11 +372,11 @@ namespace Analysis_Part
         public LMonoidMaxTimes(LMonoidMaxTimes x) { z = x.z; }
         public LMonoidMaxTimes(string x) 
         {
-            // Only the digits after the first two characters are read as the raw z, matching the
-            // "0." prefix that ToString writes. For example "0.000000025" gives z = 25. Strings
-            // shorter than two characters give 0.
-            if (x.Length < 2) { z = 0; return; } 
-            z = Convert.ToUInt32(x.Substring(2, x.Length-2));
+            // The decimal value that ToString writes and allowedStrings accepts, scaled to z and
+            // clamped as the double constructor clamps. For example "1" gives One, "0.5" gives
+            // z = 500000000 and "0.000000025" gives z = 25.
+            double scaled = Math.Round(Convert.ToDouble(x) * maxvalue);
+            z = scaled > maxvalue ? maxvalue : scaled < 0 ? 0 : (uint)scaled;
         }
         public LMonoidMaxTimes(uint x) { z = x; if (z > maxvalue) z = maxvalue; }
 

@@ -63,10 +63,13 @@ namespace Analysis_Part
             }
             catch { }
 
+            // the blank picture the view shows until a matrix's graph is drawn
+            File.Copy("no_viz.png", "test_gviz.png", true);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Form2 view = new Form2();
             new IncController(view, models);
+            view.updateAfterFileloaded();
             // the preorders come back from config_P_FL.txt unless autosave.bin held them
             if (PreorderModel.getInstance.names.Count == 0) view.autosavePM();
 
