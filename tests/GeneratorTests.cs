@@ -185,6 +185,11 @@ namespace Tests
                     Choose(panel, part, "Componentwise-Member");
                 Write(form, panel, "Division", "return new Chain(a.mem0 - b.mem0);");
                 Choose(panel, "LinearCombi", "Largest-Solution");
+                // picked again, the name brings its stored choices back onto a new panel
+                SetName(form, "Other");
+                Field<ComboBox>(form, "classname_box").SelectedItem = "Chain";
+                Assert.NotSame(panel, Shown(form));
+                Assert.Equal(new[] { "Componentwise-Member", "Write code", "Largest-Solution" }, new[] { ">", "Division", "LinearCombi" }.Select(part => Find<ComboBox>(Shown(form), part).Text));
                 Click(form, "code_generation_Click_1");
                 AssertGenerated(layout, form, "Chain", "config_ASR.txt");
             }

@@ -28,6 +28,12 @@ namespace Generator_2._0
             InitializeComponent();
             genMemberNames();
             updateAttributes();
+            // Stored values are mapped back to the text of the combo named by their key, as
+            // ArbitrarySRPanel.updateView does; any other value is written code.
+            foreach (var item in methods)
+                foreach (Control box in panelMain.Controls.Find(item.Key, false))
+                    ((ComboBox)box).SelectedText = item.Value.Contains("Componentwise-Member") ? "Componentwise-Member"
+                        : item.Value.Contains("Largest-Solution") ? "Largest-Solution" : "Write code";
         }
 
         protected override void initSelections(string filename)
