@@ -387,9 +387,9 @@ namespace Analysis_Part {
 				matrixName = name.Substring(0, index);
 				suffix = name.Substring(index + 1, name.Length - index - 1);
 			}
-			// The duplicate check uses the full name, while the table key is only the part before
-			// '-'.
-			if (!names.Contains(name)) {
+			// The duplicate check uses the full name and the table key, which is only the part
+			// before '-'.
+			if (!names.Contains(name) && !(matrix_form == 0 && matrices_formversion_wa.ContainsKey(matrixName)) && !(matrix_form == 1 && matrices_formversion_cts.ContainsKey(matrixName))) {
 				Matrix<T> mat = new Matrix<T>(r, c);
 				mat.MatrixName = name;
 				if (alphabet.Length > 0) mat.setAlphabet(alphabet);
@@ -493,9 +493,9 @@ namespace Analysis_Part {
 					// Zero is a static method of the semiring type, found by name. The comparison
 					// goes through dynamic so that the semiring's own != operator is used.
 					if (matrix.get(m, i) != (dynamic)type.GetMethod("Zero").Invoke(null, null)) {
-						// The last row is drawn as an edge to the invisible node h<i>, labelled
-						// only with the weight.
-						if (m == matrix.rows() - 1) {
+						// In form 0 the last row is drawn as an edge to the invisible node h<i>,
+						// labelled only with the weight.
+						if (offset == 1 && m == matrix.rows() - 1) {
 							graph += i + "->h" + i + "[label=\"" + matrix.get(m, i).ToString() + "\"];";
 						}
 						else {
@@ -515,12 +515,14 @@ namespace Analysis_Part {
 			GraphGeneration wrapper = new GraphGeneration(getStartProcessQuery, getProcessStartInfoQuery, registerLayoutPluginCommand);
 			byte[] output = wrapper.GenerateGraph("digraph{" + graph + "}", GraphReturnType.Png);
 			try {
-				FileStream fileStream = new FileStream("test_gviz.png", FileMode.Create, FileAccess.Write);
-				fileStream.Write(output, 0, output.Length);
-				fileStream.Close();
+				using (FileStream fileStream = new FileStream("test_gviz.png", FileMode.Create, FileAccess.Write)) {
+					fileStream.Write(output, 0, output.Length);
+					fileStream.Close();
+				}
 			}
 			catch (Exception ex) {
 				Console.WriteLine("Exception caught in process: {0}", ex.ToString());
+				throw;
 			}
 		}
 
