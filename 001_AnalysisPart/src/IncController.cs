@@ -151,11 +151,10 @@ namespace Analysis_Part
             }
 
             //this removes the .bin extension if exists
-            if (filename.Contains(".bin"))
+            if (filename.EndsWith(".bin"))
             {
-                // Strips the last four characters, assuming ".bin" ends the name; "a.bin.x" would
-                // lose ".x" instead. Then ".bin" is appended again, so "s.bin" and "s" write the
-                // same file.
+                // Strips the trailing ".bin"; a name with ".bin" elsewhere is kept whole. Then
+                // ".bin" is appended again, so "s.bin" and "s" write the same file.
                 filename = filename.Substring(0, filename.Length - 4);
             }
 

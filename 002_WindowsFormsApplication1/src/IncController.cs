@@ -134,9 +134,7 @@ namespace Analysis_Part
                 File.WriteAllText("config_P_FL.txt", PreorderModel.getInstance.save_currentStateofData());
             }
             // A ".bin" suffix is cut off and added back, so "x.bin" and "x" write the same file.
-            // Contains also matches ".bin" in the middle of a name, and the last four characters
-            // are still removed.
-            if (filename.Contains(".bin")) {
+            if (filename.EndsWith(".bin")) {
                 filename = filename.Substring(0, filename.Length - 4);
             }
             System.Runtime.Serialization.IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
