@@ -814,6 +814,7 @@ namespace Analysis_Part
         {
             LinearCombination<Modulo> lc;
             lc.CombinationExists = false;
+            set = Transpose(DeepRowListCopy(set));
             lc.Multiplicands = new Modulo[set[0].Count()];
             int leng = set[0].Count();
             int t = 0;

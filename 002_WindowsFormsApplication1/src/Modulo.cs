@@ -986,6 +986,7 @@ namespace Analysis_Part
         {
             LinearCombination<Modulo> result = new LinearCombination<Modulo>();
             result.CombinationExists = false;
+            set = Transpose<Modulo>(DeepRowListCopy(set));
             result.Multiplicands = new Modulo[set[0].Count()];
             
             int n = set[0].Count();
