@@ -68,6 +68,7 @@ namespace Analysis_Part
                     wait++;
                 }
             }
+            if (mem0 == null) mem0 = new T[] { getZero() };
             mem0 = ifZeroCut(mem0);
         }
         /// <summary>
@@ -175,6 +176,7 @@ namespace Analysis_Part
             // sizes is 3 and the quotient has degree 2. A longer divisor makes sizes zero or
             // negative.
             int sizes = a.mem0.Length - b.mem0.Length + 1;
+            if (sizes < 1) return Zero();
             remaining.mem0 = new T[b.mem0.Length];
             result.mem0 = new T[sizes];
             for (int i = sizes - 1; i >= 0; i--)
@@ -210,6 +212,7 @@ namespace Analysis_Part
             Polynom<T> dividend = new Polynom<T>(a);
             Polynom<T> divisor = new Polynom<T>(b);
             int sizes = a.mem0.Length - b.mem0.Length + 1;
+            if (sizes < 1) return new Polynom<T>(a);
             remaining.mem0 = new T[b.mem0.Length];
             result.mem0 = new T[sizes];
             for (int i = sizes - 1; i >= 0; i--)
@@ -256,10 +259,10 @@ namespace Analysis_Part
         public static bool operator <(Polynom<T> a, Polynom<T> b)
         {
             bool comparisonResult = true;
-            // This is not a strict inverse of >. Unequal polynomials of equal length make both >
-            // and < false here, but < then returns true.
+            // This is not a strict inverse of >. Like >, it uses only degree, so unequal
+            // polynomials of equal length are not lower either.
             if (a == b) return false;
-            else if (a > b) return false;
+            else if (a.mem0.Length >= b.mem0.Length) return false;
             else return comparisonResult;
         }
         /// <summary>
@@ -460,7 +463,7 @@ namespace Analysis_Part
                             if (slicestr == "") slicestr = "1";
                             // Dictionary.Add throws if the same power appears twice, for example
                             // in "x+2x".
-                            attributes.Add(power, (dynamic)Convert.ToDouble(slicestr));
+                            attributes.Add(power, (dynamic)Convert.ToDouble(slicestr.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture));
                         }
                         else
                         {
