@@ -24,7 +24,7 @@ namespace Analysis_Part
         public static bool operator== (Rule<T> r1, Rule<T> r2)
         {
             if (r1.n() != r2.n()) return false;
-            for(int i=0;i<r1.n();i++)if(r1.Left.get(i)!= r2.Left.get(i) || r1.Right.get(i) != r2.Right.get(i)) return false;
+            for(int i=0;i<r1.n();i++)if((dynamic)r1.Left.get(i) != r2.Left.get(i) || (dynamic)r1.Right.get(i) != r2.Right.get(i)) return false;
             return true;
         }
         public static bool operator!=(Rule<T> r1, Rule<T> r2)=>!(r1==r2);
