@@ -195,7 +195,7 @@ namespace Analysis_Part
         }
 
         /// <summary>
-        /// Splits at commas and checks the first piece with Modulo.allowedStrings and the second
+        /// Splits at '#' and checks the first piece with Modulo.allowedStrings and the second
         /// with FiniteLattice.allowedStrings, setting each global first as the constructor does.
         /// </summary>
         public static bool allowedStrings(string str)
@@ -205,13 +205,13 @@ namespace Analysis_Part
             bool r = true;
             for (int i = 0; i < len; i++)
             {
-                if (str[i] != ',') { act += str[i]; }
-                if (str[i] == ',' || i == len - 1)
+                if (str[i] != '#') { act += str[i]; }
+                if (str[i] == '#' || i == len - 1)
                 {
                     Modulo.modulo = 7;
                     if (++count == 0) { r = Modulo.allowedStrings(act); }
                     PreorderModel.getInstance.loadPreorder("FinL1");
-                    if (count == 1) { r = FiniteLattice.allowedStrings(act); }
+                    if (count == 1) { r = r && FiniteLattice.allowedStrings(act); }
                     act = "";
                 }
             }

@@ -175,7 +175,7 @@ namespace Analysis_Part
             string[] array2 = Parser.getSplit(str, array, 3);
             Modulo.modulo = 9;
             flag = Modulo.allowedStrings(array2[0]);
-            flag = Rational.allowedStrings(array2[1] + "," + array2[2]);
+            flag = flag && Rational.allowedStrings(array2[1] + "," + array2[2]);
             return flag;
         }
     }

@@ -219,9 +219,9 @@ namespace Analysis_Part
             int[] array = new int[0];
             string[] array2 = Parser.getSplit(str, array, 6);
             flag = DP2.allowedStrings(array2[0] + "," + array2[1] + "," + array2[2]);
-            flag = Rational.allowedStrings(array2[3] + "," + array2[4]);
+            flag = flag && Rational.allowedStrings(array2[3] + "," + array2[4]);
             Modulo.modulo = 7;
-            flag = Modulo.allowedStrings(array2[5]);
+            flag = flag && Modulo.allowedStrings(array2[5]);
             return flag;
         }
     }
