@@ -292,6 +292,7 @@ namespace Analysis_Part
                                 catch
                                 {
                                     MessageBox.Show("Check your input. Do you set all seperators: [],#  or , correctly?");
+                                    return;
                                 }
                             }
                             else
@@ -312,6 +313,7 @@ namespace Analysis_Part
                             catch
                             {
                                 MessageBox.Show("Check your input. Do you set all seperators: [] and , correctly?");
+                                return;
                             }
                         }
                     }
@@ -386,10 +388,10 @@ namespace Analysis_Part
                     // defines one. T must have a static Zero method.
                     if (matrix.@get(j, i) != (dynamic)type.GetMethod("Zero").Invoke(null, null))
                     {
-                        if (j == matrix.rows() - 1)
+                        if (no_row_zero == 1 && j == matrix.rows() - 1)
                         {
-                            // In form 1 there is no output row, yet the last row still becomes an
-                            // output edge.
+                            // In form 1 there is no output row, so only form 0 draws the last row
+                            // as output edges.
                             temp += i + "->h" + i + "[label=\"" + ((T)matrix.@get(j, i)).ToString() + "\"];";
                         }
                         else
@@ -415,9 +417,11 @@ namespace Analysis_Part
 
             try
             {
-                FileStream fs = new FileStream("test_gviz.png", FileMode.Create, FileAccess.Write);
-                fs.Write(output_graph, 0, output_graph.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream("test_gviz.png", FileMode.Create, FileAccess.Write))
+                {
+                    fs.Write(output_graph, 0, output_graph.Length);
+                    fs.Close();
+                }
             }
             catch (Exception e)
             {
