@@ -46,7 +46,7 @@ namespace Analysis_Part
         public FiniteLattice(FiniteLattice x)
         {
             this.downset = new BitArray(preorder.n);
-            this.downset = x.downset;
+            this.downset = new BitArray(x.downset);
         }
 
         public FiniteLattice()
@@ -159,6 +159,7 @@ namespace Analysis_Part
                     if ((checkFlag[j] == false) && (!this.recursiveApproximationCheck(checkFlag, j)))
                     {
                         checkFlag[j] = true;
+                        this.downset[j] = false;
                         return (false);
                     }
                     else
