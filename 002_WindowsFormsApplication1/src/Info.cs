@@ -71,6 +71,7 @@ for (int i = 0; i < arr2.Length; i++)
 {
 this.mem0[i] = Convert.ToDouble(arr2[i]);
 }
+this.mem0 = ifZeroCut(this.mem0);
 
 List<string> al1 = new List<string>();
 getArraySplit(spl[1].Substring(1, spl[1].Length - 2), ref al1);
@@ -80,6 +81,7 @@ for (int i = 0; i < al1.Count; i++, i++)
 {
 this.mem1[i / 2] = new Test1(al1[i] + ',' + al1[i + 1]);
 }
+if (this.mem1.Length > 0) { this.mem1 = ifZeroCut(this.mem1); }
 this.mem2 = new Complex(spl[2]);
 
 }
