@@ -43,7 +43,7 @@ namespace Analysis_Part {
         /// Maps feature names to BDD variable indices; variableIndex fills it and BDDToString reads
         /// it to turn indices back into names.
         /// </summary>
-        static Dictionary<string, int> dic = new Dictionary<string, int>();
+        static Dictionary<string, int> dic = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         /// <summary>
         /// Set by the setup methods; One checks it so that a first call without setup still gets a
         /// working manager.
@@ -210,22 +210,6 @@ namespace Analysis_Part {
                 //empty symbol in the string caused by multiple spaces
                 if (formulaArray[i].Length == 0){
                 }
-                //keyword 'true'
-                else if (formulaArray[i].ToLower().Equals("true")){
-                    // 'true' is accepted wherever '(' is and is recorded on the stack in the same
-                    // way.
-                    if (stack.Count == 0){
-                        stack.Insert(0, "(");
-                    }
-                    else if(stack[0].Equals("or")||stack[0].Equals("and")||stack[0].Equals("not")||stack[0].Equals("(")){
-                        stack.Insert(0, "(");
-                    }
-                    else{
-                        Console.WriteLine("Error in formating the logic formula "+logicformula+": ( following neither and, nor or, nor not, nor (");
-                        return;
-                    }
-                    
-                }
                 //symbol '('
                 else if (formulaArray[i].Equals("(")) {
                     // An opening bracket may begin the formula or follow an operator or another
@@ -285,13 +269,12 @@ namespace Analysis_Part {
                     }
                     else{ //just a separator here maybe some optimisation
                         // Otherwise the top operand name is dropped and the top two BDDs are ORed
-                        // into one, appended at the end of the list, instead of pushing another
-                        // or.
+                        // into one, put back on top, instead of pushing another or.
                         stack.RemoveAt(0);
                         CUDDNode a = CUDD.Function.Or(booleanExpressions[0], booleanExpressions[1]);
                         booleanExpressions.RemoveAt(0);
                         booleanExpressions.RemoveAt(0);
-                        booleanExpressions.Add(a);
+                        booleanExpressions.Insert(0, a);
                     }
                 }
 
@@ -320,7 +303,7 @@ namespace Analysis_Part {
                             CUDDNode a = CUDD.Function.Or(booleanExpressions[0], booleanExpressions[1]);
                             booleanExpressions.RemoveAt(0);
                             booleanExpressions.RemoveAt(0);
-                            booleanExpressions.Add(a);
+                            booleanExpressions.Insert(0, a);
                         }
                     }
                     //bracket on second step was found
@@ -350,7 +333,7 @@ namespace Analysis_Part {
                             CUDDNode a = CUDD.Function.And(booleanExpressions[0], booleanExpressions[1]);
                             booleanExpressions.RemoveAt(0);
                             booleanExpressions.RemoveAt(0);
-                            booleanExpressions.Add(a);
+                            booleanExpressions.Insert(0, a);
                         }
                     }
 
@@ -361,8 +344,9 @@ namespace Analysis_Part {
                     
                     CUDDNode newVar;
 
-                    // Unknown names are registered on the fly, extending the shared variable set.
-                    newVar = CUDD.Var(variableIndex(formulaArray[i]));
+                    // The constants true and false are operands too. Unknown names are registered
+                    // on the fly, extending the shared variable set.
+                    newVar = formulaArray[i].Equals("true") ? CUDD.ONE : (formulaArray[i].Equals("false") ? CUDD.ZERO : CUDD.Var(variableIndex(formulaArray[i])));
 
                     CUDD.Ref(newVar);
 
@@ -512,7 +496,10 @@ namespace Analysis_Part {
             CUDDNode res;
             CUDDNode then = approximate(a.GetThen());
             CUDDNode elze = approximate(a.GetElse());
-            if (upgradeFeature[a.GetIndex()]) res = CUDD.Function.ITE(CUDD.Var(a.GetIndex()), then, CUDD.Function.And(then, elze));
+            if (upgradeFeature[a.GetIndex()]) {
+                CUDD.Ref(then);
+                res = CUDD.Function.ITE(CUDD.Var(a.GetIndex()), then, CUDD.Function.And(then, elze));
+            }
             else  res = CUDD.Function.ITE(CUDD.Var(a.GetIndex()), then, elze);
             return res;
         }
@@ -572,7 +559,10 @@ namespace Analysis_Part {
         public static bool operator ==(LatticeBasedOnBDD a, LatticeBasedOnBDD b) {
             CUDD.Ref(a.value);
             CUDD.Ref(b.value);
-            return (a.value == b.value);
+            bool equal = (a.value == b.value);
+            CUDD.Deref(a.value);
+            CUDD.Deref(b.value);
+            return equal;
         }
         public static bool operator !=(LatticeBasedOnBDD a, LatticeBasedOnBDD b) {
             return !(a == b);

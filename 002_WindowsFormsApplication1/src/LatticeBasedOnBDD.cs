@@ -34,7 +34,7 @@ namespace WindowsFormsApplication1
         /// Indices are handed out in insertion order 0, 1, 2, …, so they equal vars.GetNumVars() at
         /// the moment each name is added.
         /// </summary>
-        private static Dictionary<string, int> dic = new Dictionary<string, int>();
+        private static Dictionary<string, int> dic = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         public CUDDNode value;
         /// <summary>
         /// Shared by every instance for printing, and its variable count sets how many assignments
@@ -96,6 +96,7 @@ namespace WindowsFormsApplication1
             // CUDD initialization.
             CUDD.InitialiseCUDD(256, 256, 262144, 0.1);
             vars = new CUDDVars();
+            dic.Clear();
             for (int i = 0; i < variablesList.Length; i++)
             {
                 // These words and parentheses are tokens of the formula parser, so a variable with
@@ -158,18 +159,10 @@ namespace WindowsFormsApplication1
                     CUDD.Print.PrintVector(i, vars);
                 if (splited[k].Length == 0)
                     continue;
-                if (splited[k].ToLower().Equals("true"))
+                if (splited[k].ToLower().Equals("true") || splited[k].ToLower().Equals("false"))
                 {
-                    if (operators.Count == 0)
-                        operators.Insert(0, "(");
-                    else if (operators[0].Equals("or") || operators[0].Equals("and") || operators[0].Equals("not") || operators[0].Equals("("))
-                        operators.Insert(0, "(");
-                    else
-                    {
-                        Console.WriteLine("Error in formating the logic formula " + logicformula + ": ( following neither and, nor or, nor not, nor (");
-                        return;
-                    }
-                    continue;
+                    // The constants are operands, so they go on to the operand branch below,
+                    // which builds their nodes.
                 }
                 // "(" may only start the formula or follow an operator or another "("; after an
                 // operand marker it is an error.
@@ -240,7 +233,7 @@ namespace WindowsFormsApplication1
                         CUDDNode or = CUDD.Function.Or(booleanExpressions[0], booleanExpressions[1]);
                         booleanExpressions.RemoveAt(0);
                         booleanExpressions.RemoveAt(0);
-                        booleanExpressions.Add(or);
+                        booleanExpressions.Insert(0, or);
                     }
                 }
                 else if (splited[k].Equals(")"))
@@ -267,7 +260,7 @@ namespace WindowsFormsApplication1
                             CUDDNode or = CUDD.Function.Or(booleanExpressions[0], booleanExpressions[1]);
                             booleanExpressions.RemoveAt(0);
                             booleanExpressions.RemoveAt(0);
-                            booleanExpressions.Add(or);
+                            booleanExpressions.Insert(0, or);
                         }
                     }
                     // Removing "(" leaves the operand marker for the group's result on top. A
@@ -294,7 +287,7 @@ namespace WindowsFormsApplication1
                             CUDDNode and = CUDD.Function.And(booleanExpressions[0], booleanExpressions[1]);
                             booleanExpressions.RemoveAt(0);
                             booleanExpressions.RemoveAt(0);
-                            booleanExpressions.Add(and);
+                            booleanExpressions.Insert(0, and);
                         }
                     }
                 }
@@ -302,7 +295,7 @@ namespace WindowsFormsApplication1
                 {
                     // Unknown names get a new variable index here, so formulas can introduce
                     // variables that were not registered at initialisation.
-                    CUDDNode var = CUDD.Var(variableIndex(splited[k]));
+                    CUDDNode var = splited[k].Equals("true") ? CUDD.ONE : (splited[k].Equals("false") ? CUDD.ZERO : CUDD.Var(variableIndex(splited[k])));
                     CUDD.Ref(var);
                     // A pending "not" binds to this single variable only, and is popped once
                     // applied.
@@ -378,6 +371,11 @@ namespace WindowsFormsApplication1
                     operators.RemoveAt(1);
                     operators.RemoveAt(1);
                 }
+                else
+                {
+                    Console.WriteLine("Error in formating the logic formula " + logicformula + ": " + operators[1] + " left unresolved");
+                    return;
+                }
             }
             value = booleanExpressions[0];
         }
@@ -439,7 +437,10 @@ namespace WindowsFormsApplication1
             CUDDNode then = approximate(a.GetThen());
             CUDDNode elseNode = approximate(a.GetElse());
             if (upgradeFeature[a.GetIndex()])
+            {
+                CUDD.Ref(then);
                 returnNode = CUDD.Function.ITE(CUDD.Var(a.GetIndex()), then, CUDD.Function.And(then, elseNode));
+            }
             else
                 returnNode = CUDD.Function.ITE(CUDD.Var(a.GetIndex()), then, elseNode);
             return returnNode;
@@ -501,7 +502,10 @@ namespace WindowsFormsApplication1
         {
             CUDD.Ref(a.value);
             CUDD.Ref(b.value);
-            return (a.value == b.value);
+            bool equal = (a.value == b.value);
+            CUDD.Deref(a.value);
+            CUDD.Deref(b.value);
+            return equal;
         }
         public static bool operator !=(LatticeBasedOnBDD a, LatticeBasedOnBDD b)
         {
