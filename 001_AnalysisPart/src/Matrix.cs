@@ -441,7 +441,10 @@ namespace Analysis_Part
                     try
                     {
                         Type helperclass = typeof(T);
-                        existsCombination = (LinearCombination<T>)helperclass.GetMethod("LinearCombination").Invoke(null, new Object[] { m1.toList(), vector });
+                        MethodInfo method = helperclass.GetMethod("LinearCombination");
+                        if (method == null)
+                            throw new MissingMethodException();
+                        existsCombination = (LinearCombination<T>)method.Invoke(null, new Object[] { m1.toList(), vector });
                     }
                     catch (MissingMethodException)
                     {
@@ -1206,7 +1209,7 @@ namespace Analysis_Part
                 // The reflective call is made without a catch here, so a T without
                 // LinearCombination throws.
                 existsCombination = (LinearCombination<T>)helperclass.GetMethod("LinearCombination").Invoke(null, new Object[] { alreadyIn, combinedystart });
-                if (existsCombination.CombinationExists == true)
+                if (existsCombination.CombinationExists == false)
                 {
                     alreadyIn.Add(combinedystart);
                 }
@@ -1492,6 +1495,7 @@ namespace Analysis_Part
             DialogResult dialogResult = form.ShowDialog();
             // value takes the text even when the dialog is cancelled.
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 
@@ -1506,12 +1510,15 @@ namespace Analysis_Part
         {
             T[] vector = new T[1];
             string s = "";
-            // If the dialog is cancelled, vector stays a one-element array with a null entry, and
-            // the run below goes ahead with it.
+            // If the dialog is cancelled or the vector cannot be read, no run takes place and the
+            // result is false.
             if (InputBox("Starting vector.", "Please enter the starting vector:", ref s) == DialogResult.OK)
             {   
-                generateVectorFromString(s, out vector);
+                if (!generateVectorFromString(s, out vector))
+                    return false;
             }
+            else
+                return false;
 
 
             System.Console.WriteLine("Start");
@@ -1559,13 +1566,19 @@ namespace Analysis_Part
             string s = "";
             if (InputBox("Vector 1.", "Please enter the first vector to be compared:", ref s) == DialogResult.OK)
             {
-                generateVectorFromString(s, out vector1);
+                if (!generateVectorFromString(s, out vector1))
+                    return false;
             }
+            else
+                return false;
             // s still holds the first vector, so it is offered again as the default text.
             if (InputBox("Vector 2.", "Please enter the second vector to be compared:", ref s) == DialogResult.OK)
             {
-                generateVectorFromString(s, out vector2);
+                if (!generateVectorFromString(s, out vector2))
+                    return false;
             }
+            else
+                return false;
 
             return this.bonchiVectorsRewriting(vector1, vector2);
         }
@@ -1803,16 +1816,18 @@ namespace Analysis_Part
         public static Matrix<T> readMatrix(string filepath)
         {
             Type helperclass = typeof(T);
-            // The reader is not disposed. Every line must have at least as many ';' fields as the
-            // first line, and each field goes to a T constructor that takes a string.
-            StreamReader s = new StreamReader(filepath);
+            // Every line must have at least as many ';' fields as the first line, and each field
+            // goes to a T constructor that takes a string.
             List<string[]> arrayList = new List<string[]>();
             int lineCount = 0;
-            while (!s.EndOfStream)
+            using (StreamReader s = new StreamReader(filepath))
             {
-                String[] s1 = s.ReadLine().Split(';');
-                arrayList.Add(s1);
-                lineCount++;
+                while (!s.EndOfStream)
+                {
+                    String[] s1 = s.ReadLine().Split(';');
+                    arrayList.Add(s1);
+                    lineCount++;
+                }
             }
             // An empty file gives a 0 x 0 matrix.
             if (arrayList.Count() == 0)
@@ -1977,17 +1992,13 @@ namespace Analysis_Part
                 try
                 {
                     MethodInfo allowedStrings = helperclass.GetMethod("allowedStrings");
-                    // This passes input[i], the i-th character of the raw string, not the i-th
-                    // token. The fallback branch below uses actualInput[i].
-                    bool isAllowedToContinue = (bool)allowedStrings.Invoke(resultEntry, new object[] { input[i] });
+                    bool isAllowedToContinue = (bool)allowedStrings.Invoke(resultEntry, new object[] { actualInput[i] });
                     if (isAllowedToContinue)
                     {
                         try
                         {
-                            T converterObject = Activator.CreateInstance(typeof(T), new object[] { input[i] }) as T;
+                            T converterObject = Activator.CreateInstance(typeof(T), new object[] { actualInput[i] }) as T;
                             result[i] = converterObject;
-
-                            MessageBox.Show("input[" + i + "]: " + input[i] + "result[" + i + "]: " + result[i]);
                         }
                         catch
                         {
@@ -1996,7 +2007,7 @@ namespace Analysis_Part
                     }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(input[i] + " is not legal input for this semiring!");
+                        System.Windows.Forms.MessageBox.Show(actualInput[i] + " is not legal input for this semiring!");
                         return false;
                     }
                 }
@@ -2010,6 +2021,7 @@ namespace Analysis_Part
                     catch
                     {
                         System.Windows.Forms.MessageBox.Show("Check your input. Do you set all seperators: [] and , correctly?");
+                        return false;
                     }
 
                 }

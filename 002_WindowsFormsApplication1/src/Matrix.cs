@@ -284,7 +284,10 @@ namespace WindowsFormsApplication1
                 try
                 {
                     Type t = typeof(T);
-                    lincomb = (dynamic)t.GetMethod("LinearCombination").Invoke(null, new Object[] { m1.toList(), m2row });
+                    System.Reflection.MethodInfo method = t.GetMethod("LinearCombination");
+                    if (method == null)
+                        throw new System.MissingMethodException();
+                    lincomb = (dynamic)method.Invoke(null, new Object[] { m1.toList(), m2row });
                 }
                 catch (System.MissingMethodException)
                 {
@@ -832,7 +835,7 @@ namespace WindowsFormsApplication1
             {
                 R.Add(fwdinit);
                 lincomb = (dynamic)t.GetMethod("LinearCombination").Invoke(null, new Object[] { R, bwdcandidate });
-                if (lincomb.CombinationExists)
+                if (!lincomb.CombinationExists)
                     R.Add(bwdcandidate);
             }
 
@@ -935,8 +938,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Same search, but R is a rewrite system. An unresolved pair (l, r) adds the rules l -&gt;
         /// l+r and r -&gt; l+r, and a pair counts as resolved when both sides rewrite to the same
-        /// vector. Each step queues one pair per symbol, yet path gets two entries, so past the
-        /// first level the printed words do not track the queue.
+        /// vector. Each step queues one pair per symbol, and path gets one entry for each.
         /// </summary>
         public Boolean bonchiVectorsRewriting(T[] x, T[] y)
         {
@@ -1006,7 +1008,6 @@ namespace WindowsFormsApplication1
                     c = (char)(((int)c) + 1);
 
                     path.Add(newword);
-                    path.Add(newword);
                 } //Run through alphabetsize
             } //While loop, therefore X.Count!=0
             Console.WriteLine("The following words were explored: ");
@@ -1069,14 +1070,15 @@ namespace WindowsFormsApplication1
 
             DialogResult dialogResult = form.ShowDialog();
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 #endregion
         /// <summary>
         /// Reads a start vector and runs three threshold checks on it, each timed: with simulation,
         /// with abstraction but no simulation, and without abstraction or simulation pruning. Only
-        /// the first result is returned. If the dialog is cancelled, the check runs on a
-        /// one-element vector that was never filled in.
+        /// the first result is returned. If the dialog is cancelled or the vector cannot be read, no
+        /// check runs and the result is false.
         /// </summary>
         public Boolean bonchiThreshold(T threshold)
         {
@@ -1084,8 +1086,11 @@ namespace WindowsFormsApplication1
             string vectorInput = "";
             if (InputBox("Starting vector.", "Please enter the starting vector:", ref vectorInput) == DialogResult.OK)
             {
-                generateVectorFromString(vectorInput, out vectorToCheckFawcett);
+                if (!generateVectorFromString(vectorInput, out vectorToCheckFawcett))
+                    return false;
             }
+            else
+                return false;
 
             Console.WriteLine("Start");
             Console.WriteLine(RuleSystem<T>.SimulationInitialisation(3));
@@ -1119,14 +1124,20 @@ namespace WindowsFormsApplication1
             string vectorInput = "";
             if (InputBox("Vector 1.", "Please enter the first vector to be compared:", ref vectorInput) == DialogResult.OK)
             {
-                generateVectorFromString(vectorInput, out vectorToCheckFawcett1);
+                if (!generateVectorFromString(vectorInput, out vectorToCheckFawcett1))
+                    return false;
             }
+            else
+                return false;
             // vectorInput still holds the first entry, so the second dialog opens pre-filled with
             // it.
             if (InputBox("Vector 2.", "Please enter the second vector to be compared:", ref vectorInput) == DialogResult.OK)
             {
-                generateVectorFromString(vectorInput, out vectorToCheckFawcett2);
+                if (!generateVectorFromString(vectorInput, out vectorToCheckFawcett2))
+                    return false;
             }
+            else
+                return false;
 
             return bonchiVectorsRewriting(vectorToCheckFawcett1, vectorToCheckFawcett2);
         }
@@ -1325,14 +1336,16 @@ namespace WindowsFormsApplication1
         public static Matrix<T> readMatrix(String filepath)
         {
             Type t = typeof(T);
-            StreamReader reader = new StreamReader(filepath);
             List<string[]> matrix = new List<string[]>();
             int j = 0;
-            while (!reader.EndOfStream)
+            using (StreamReader reader = new StreamReader(filepath))
             {
-                string[] line = reader.ReadLine().Split(';');
-                matrix.Add(line);
-                j++;
+                while (!reader.EndOfStream)
+                {
+                    string[] line = reader.ReadLine().Split(';');
+                    matrix.Add(line);
+                    j++;
+                }
             }
             if (matrix.Count() == 0)
                 return new Matrix<T>(0, 0);
@@ -1422,8 +1435,9 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Splits on runs of whitespace and drops empty tokens, which appear after leading or
         /// trailing whitespace. Example: " 1  2 " gives ["1","2"]. If T has no allowedStrings, the
-        /// method throws, the outer catch runs, and the value is built from the token instead. The
-        /// return value is true even when single cells could not be built; those cells stay null.
+        /// method throws, the outer catch runs, and the value is built from the token instead. If
+        /// that fails, the return value is false. A cell that passes allowedStrings but cannot be
+        /// built stays null, and the return value is still true.
         /// </summary>
         public Boolean generateVectorFromString(string input, out T[] result)
         {
@@ -1471,14 +1485,14 @@ namespace WindowsFormsApplication1
                 try
                 {
                     System.Reflection.MethodInfo method = typeparameter.GetMethod("allowedStrings");
-                    Boolean canConvert = (Boolean)method.Invoke(o, new object[] { input[i1] });
+                    Boolean canConvert = (Boolean)method.Invoke(o, new object[] { stw[i1] });
                     if (canConvert)
                     {
                         try
                         {
-                            T r = Activator.CreateInstance(typeof(T), input[i1]) as T;
+                            T r = Activator.CreateInstance(typeof(T), stw[i1]) as T;
                             result[i1] = r;
-                            MessageBox.Show("input["+i1+"]: "+input[i1].ToString()+"result["+i1+"]: "+result[i1].ToString());
+                            MessageBox.Show("input["+i1+"]: "+stw[i1].ToString()+"result["+i1+"]: "+result[i1].ToString());
                         }
                         catch
                         {
@@ -1487,7 +1501,7 @@ namespace WindowsFormsApplication1
                     }
                     else
                     {
-                        MessageBox.Show(input[i1].ToString() + " is not legal input for this semiring!");
+                        MessageBox.Show(stw[i1].ToString() + " is not legal input for this semiring!");
                         return false;
                     }
                 }
@@ -1501,6 +1515,7 @@ namespace WindowsFormsApplication1
                     catch
                     {
                         MessageBox.Show("Check your input. Do you set all seperators: [] and , correctly?");
+                        return false;
                     }
                 }
             }
