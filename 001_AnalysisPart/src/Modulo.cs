@@ -183,6 +183,7 @@ namespace Analysis_Part
 
             factor = primes[0];
             cnt = 1;
+            if (primes.Count == 1) pmaap.Add(factor, cnt);
             for (int i = 1; i < primes.Count; i++)
             {
                 if (primes[i] == factor) cnt++;
@@ -315,8 +316,8 @@ namespace Analysis_Part
                             {
                                 // The recursion starts a new system, so the column swaps from the
                                 // last elimination must not carry over.
-                                per = new Permutation();
-                                getSolutionsHL(A, b, A, newvec2, n, Math.Min(A[0].Length - 1, b.Length - 1), p, exp, ref combination, ref solutions, h, ref lc, ref per);
+                                Permutation per2 = new Permutation();
+                                getSolutionsHL(A, b, A, newvec2, n, Math.Min(A[0].Length - 1, b.Length - 1), p, exp, ref combination, ref solutions, h, ref lc, ref per2);
                             }
                             else
                             {

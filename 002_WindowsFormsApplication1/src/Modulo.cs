@@ -189,9 +189,10 @@ namespace Analysis_Part
 
             //bestimme Primkeys
             v = fac[0]; exp = 1;
+            if (fac.Count == 1) primokeys.Add(v, exp);
             
             // Groups runs of equal factors. If fac holds a single factor (n prime), this loop
-            // never runs and the dictionary stays empty.
+            // never runs and that factor is added above.
             for (int i = 1; i < fac.Count; i++)
             {                                                   
                 if (fac[i] == v) exp++;
@@ -306,8 +307,8 @@ namespace Analysis_Part
                            {
                                // A fresh permutation for the next level's elimination, because the
                                // swaps from this level were already applied.
-                               per = new Permutation();
-                               getSolutionsHL(A, b, A, vec2, n, (int)Math.Min(A[0].Length - 1, b.Length - 1), p, exp, ref combination, ref solutions, h, ref lc, ref per);
+                               Permutation per2 = new Permutation();
+                               getSolutionsHL(A, b, A, vec2, n, (int)Math.Min(A[0].Length - 1, b.Length - 1), p, exp, ref combination, ref solutions, h, ref lc, ref per2);
                                
                            }
                            else { 
