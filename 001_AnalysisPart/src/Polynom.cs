@@ -465,6 +465,11 @@ namespace Analysis_Part
                             // in "x+2x".
                             attributes.Add(power, (dynamic)Convert.ToDouble(slicestr.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture));
                         }
+                        else if (typeof(T) == typeof(int))
+                        {
+                            if (slicestr == "") slicestr = "1";
+                            attributes.Add(power, (dynamic)Convert.ToInt32(slicestr));
+                        }
                         else
                         {
                             if (slicestr == "") slicestr = type.GetMethod("One").Invoke(null, null).ToString().Replace("/", ",");

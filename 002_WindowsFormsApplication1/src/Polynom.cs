@@ -62,6 +62,9 @@ namespace WindowsFormsApplication1 {
                     ++temp;
                 }
             }
+            if (this.mem0 == null) {
+                this.mem0 = new T[] { Polynom<T>.getZero() };
+            }
             this.mem0 = Polynom<T>.ifZeroCut(this.mem0);
         }
 
@@ -138,10 +141,12 @@ namespace WindowsFormsApplication1 {
         /// <summary>
         /// Long division from the highest quotient power down. For a of length 4 and b of length 2,
         /// divres is 3, so quotient powers 2, 1 and 0 are found, each dividing the current top of
-        /// the residual by b's leading coefficient. The precondition is a.Length &gt;= b.Length;
-        /// otherwise divres is zero or negative.
+        /// the residual by b's leading coefficient. When a.Length &lt; b.Length the quotient is
+        /// zero.
         /// </summary>
         public static Polynom<T> operator /(Polynom<T> a, Polynom<T> b) {
+            if (a.mem0.Length < b.mem0.Length)
+                return Polynom<T>.Zero();
             Polynom<T> polyout;
             Polynom<T> temp = new Polynom<T>();
             Polynom<T> residual = new Polynom<T>(a);
@@ -176,6 +181,8 @@ namespace WindowsFormsApplication1 {
         /// entries, trimmed. This gives the remainder.
         /// </summary>
         public static Polynom<T> operator %(Polynom<T> a, Polynom<T> b) {
+            if (a.mem0.Length < b.mem0.Length)
+                return new Polynom<T>(a);
             Polynom<T> polyout;
             Polynom<T> temp = new Polynom<T>();
             Polynom<T> residual = new Polynom<T>(a);
@@ -221,14 +228,14 @@ namespace WindowsFormsApplication1 {
         }
 
         /// <summary>
-        /// Returns true for any unequal pair where a is not greater, including unequal polynomials
-        /// of the same length.
+        /// Returns true when a has fewer coefficients than b. Like >, it uses only the length, so
+        /// unequal polynomials of the same length are not lower.
         /// </summary>
         public static bool operator <(Polynom<T> a, Polynom<T> b) {
             bool tb = true;
             if (a == b)
                 return false;
-            else if (a > b)
+            else if (a.mem0.Length >= b.mem0.Length)
                 return false;
             else
                 return tb;
@@ -378,7 +385,10 @@ namespace WindowsFormsApplication1 {
                         Type ttype = typeof(T);
                         if (typeof(T) == typeof(double)) {
                             if (tempstring == "") tempstring = "1";
-                            ((dynamic)tdict).Add(power, Convert.ToDouble(tempstring));
+                            ((dynamic)tdict).Add(power, Convert.ToDouble(tempstring.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture));
+                        } else if (typeof(T) == typeof(int)) {
+                            if (tempstring == "") tempstring = "1";
+                            ((dynamic)tdict).Add(power, Convert.ToInt32(tempstring));
                         } else {
                             if (tempstring == "")
                                 tempstring = ttype.GetMethod("One").Invoke(null, null).ToString().Replace("/", ",");
