@@ -124,6 +124,7 @@ namespace Analysis_Part
                         s = s.Substring(j, s.Length - j);
                         if (!order.names.Contains(element))
                         {
+                            if (m < 0) { MessageBox.Show("Please try it again and follow the example."); return; }
                             order.setAlias(m, element);
                             e_index = m;
                             m--;
@@ -141,6 +142,7 @@ namespace Analysis_Part
                             {
                                 if (!order.names.Contains(predecessors[p]))
                                 {
+                                    if (m < 0) { MessageBox.Show("Please try it again and follow the example."); return; }
                                     order.setAlias(m, predecessors[p]);
                                     order.addOrderPair(m, e_index);
                                     m--;
@@ -164,9 +166,8 @@ namespace Analysis_Part
                 }
             }
             // m ends at -1 only when exactly r distinct names were read; if fewer appear m stays
-            // at 0 or above and the structure is still accepted when m is 0, leaving one unnamed
-            // slot.
-            if (m <= 0)
+            // at 0 or above and the structure is rejected.
+            if (m < 0)
             {
                 this.names.Add(name);
                 preorders.Add(name, order);
@@ -226,9 +227,9 @@ namespace Analysis_Part
 
         private void getDownSet(ref string downset, int i, int ele)
         {
-            // The check is a substring test on the comma-joined text, so a name contained in a
-            // longer name already listed is not added.
-            if (!downset.Contains(FiniteLattice.preorder.names[FiniteLattice.preorder.predecessors[i][ele]]))
+            // The check compares whole names in the comma-joined text, so a name already listed
+            // is not added again.
+            if (!downset.Split(',').Contains(FiniteLattice.preorder.names[FiniteLattice.preorder.predecessors[i][ele]]))
                 downset += "," + FiniteLattice.preorder.names[FiniteLattice.preorder.predecessors[i][ele]];
 
             // Recursion first goes down to the predecessor's own predecessors, then moves to the
@@ -240,6 +241,7 @@ namespace Analysis_Part
         private void updateConfigFiles(string name)
         {
             string text = System.IO.File.ReadAllText(@"config_ASR.txt");
+            if (text.Contains("#" + name + "#")) return;
             text = text + "\n#" + name + "#";
             System.IO.StreamWriter file = new System.IO.StreamWriter("config_ASR.txt");
             file.WriteLine(text);
