@@ -174,7 +174,7 @@ if(str[i] == ',' || i == len-1)
 {
 Modulo.modulo = 7;
 if(++count == 0){r = Modulo.allowedStrings(act);}
-if(count == 1){r = LatticeZ.allowedStrings(act);}
+if(count == 1){r = r && LatticeZ.allowedStrings(act);}
 act = "";}}
 return r;}
 	}
