@@ -204,7 +204,7 @@ namespace Analysis_Part
             Rational b = new Rational(a);
             if (a.mem0 != 0)
             {
-                int mem0 = a.mem0, mem1 = a.mem1;
+                int mem0 = Math.Abs(a.mem0), mem1 = Math.Abs(a.mem1);
                 int c;
                 if (mem0 > mem1)
                 {
