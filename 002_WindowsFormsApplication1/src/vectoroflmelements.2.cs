@@ -34,7 +34,7 @@ namespace WindowsFormsApplication1
             vectoroflmelements<T> result = new vectoroflmelements<T>();
             for (int i = 0; i < n; i++)
             {
-                ((dynamic)result).Add(typeof(T).GetMethod("Random").Invoke(null, null));
+                result.Add((T)typeof(T).GetMethod("Random").Invoke(null, null));
             }
             return result;
 
