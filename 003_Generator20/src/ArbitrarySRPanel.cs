@@ -874,12 +874,12 @@ namespace Generator_2._0
 
         /// <summary>
         /// Appends one parameter type plus a trailing comma, for example "int,double,". For
-        /// "NewClass" the text of textBox1 is used as the type instead.
+        /// "NewClass" the classname is used as the type instead.
         /// </summary>
         private void addPara_Click(object sender, EventArgs e) {
             if (parameters.SelectedIndex > -1) {
                 if (parameters.Text == "NewClass") {
-                    parameterstring = parameterstring + textBox1.Text+",";
+                    parameterstring = parameterstring + classname+",";
                 } else {
                     parameterstring = parameterstring + parameters.Text + ",";
                 }
@@ -902,6 +902,15 @@ namespace Generator_2._0
             }
             return "";
 
+        }
+
+        private string methodKey(ComboBox sender) {
+            if (sender == constructorInput) {
+                if (constructorSelect.Text == "Constructor(classname x)") { return "Constructor(Module)"; }
+                if (constructorSelect.Text == "Constructor(selected attributes)") { return "Constructor(attributes)"; }
+                if (constructorSelect.Text == "Constructor(string str)") { return "Constructor(string)"; }
+            }
+            return sender.Name;
         }
 
         /// <summary>
@@ -996,18 +1005,18 @@ namespace Generator_2._0
                     string name = ((ComboBox)sender).Name;
                     // The constructor combo box stands for three different keys. The selected
                     // signature decides which key the editor is bound to.
-                    if (constructorSelect.Text == "Constructor(classname x)") {
+                    if ((ComboBox)sender == constructorInput && constructorSelect.Text == "Constructor(classname x)") {
                         name = "Constructor(Module)";
                     }
-                    if (constructorSelect.Text == "Constructor(selected attributes)") {
+                    if ((ComboBox)sender == constructorInput && constructorSelect.Text == "Constructor(selected attributes)") {
                         name = "Constructor(attributes)";
                     }
-                    if (constructorSelect.Text =="Constructor(string str)") {
+                    if ((ComboBox)sender == constructorInput && constructorSelect.Text =="Constructor(string str)") {
                         name = "Constructor(string)";
                     }
                     if (methods.Keys.Contains(name)) {
                         sourcebox.Clear();
-                        sourcebox.AppendText(methods[((ComboBox)sender).Name]);
+                        sourcebox.AppendText(methods[name]);
                     }
                 } else {if (((ComboBox)sender).Text == "Largest-Solution") {
                         // Largest-Solution is only accepted once Division exists. Otherwise the
@@ -1020,7 +1029,7 @@ namespace Generator_2._0
                             MessageBox.Show("You must first define the Division!", "Info", MessageBoxButtons.OK);
                         }
                     } else {
-                        writeMethod(((ComboBox)sender).Text, ((ComboBox)sender).Name, (ComboBox)sender);
+                        writeMethod(((ComboBox)sender).Text, methodKey((ComboBox)sender), (ComboBox)sender);
                     }
                 }
             } else {

@@ -816,6 +816,18 @@ namespace Generator_2._0
         {
             if (!String.IsNullOrEmpty(classname))
             {
+                // constructorInput stands for the constructor key chosen in constructorSelect,
+                // both for written code and for a chosen entry.
+                String boxname = ((ComboBox)sender).Name ;
+                if ((ComboBox)sender == constructorInput)
+                {
+                    if(constructorSelect.Text== "Constructor(classname x)")
+                        boxname = "Constructor(Module)";
+                    if (constructorSelect.Text == "Constructor(selected attributes)")
+                        boxname = "Constructor(attributes)";
+                    if(constructorSelect.Text == "Constructor(string str)")
+                        boxname = "Constructor(string)";
+                }
                 if (((ComboBox)sender).Text == "Write code")
                 {
                     // disableOtherComponents renames constructorInput to the constructor key
@@ -824,16 +836,6 @@ namespace Generator_2._0
                     // name.
                     disableOtherComponents((ComboBox)sender);
                     sourcebox.Enabled = true;
-                    String boxname = ((ComboBox)sender).Name ;
-                    if ((ComboBox)sender == constructorInput)
-                    {
-                        if(constructorSelect.Text== "Constructor(classname x)")
-                            boxname = "Constructor(Module)";
-                        if (constructorSelect.Text == "Constructor(selected attributes)")
-                            boxname = "Constructor(attributes)";
-                        if(constructorSelect.Text == "Constructor(string str)")
-                            boxname = "Constructor(string)";
-                    }
                     if (methods.Keys.Contains(boxname))
                     {
                         sourcebox.Clear();
@@ -856,7 +858,7 @@ namespace Generator_2._0
                             writeMethod(((ComboBox)sender).Text, ((ComboBox)sender).Name, ((ComboBox)sender));
                     }
                     else
-                        writeMethod(((ComboBox)sender).Text, ((ComboBox)sender).Name, ((ComboBox)sender));
+                        writeMethod(((ComboBox)sender).Text, boxname, ((ComboBox)sender));
                 }
             }
             else
