@@ -153,7 +153,7 @@ namespace Generator_2._0
         }
         /// <summary>
         /// Writes to filename plus ".bin", overwriting any existing file; serialization errors are
-        /// swallowed, leaving a partial or empty file.
+        /// passed on to the caller and may leave a partial or empty file.
         /// </summary>
         public void saveState(string filename)
         {
@@ -168,6 +168,8 @@ namespace Generator_2._0
             }
             catch
             {
+                stream.Close();
+                throw;
             }
             stream.Close();
         }

@@ -736,7 +736,15 @@ namespace Generator_2._0
         /// <param name="e"></param>
         private void compile_build_click(object sender, EventArgs e)
         {
-            this.controller.saveState("autosave");
+            // a failed autosave is reported, and the analysis program is still started
+            try
+            {
+                this.controller.saveState("autosave");
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Some error occurs.");
+            }
             string path = System.IO.Directory.GetParent(System.IO.Directory.GetParent(System.IO.Directory.GetParent(System.IO.Directory.GetCurrentDirectory()).ToString()).ToString()).ToString() + "\\Analysis_Part\\Analysis_Part";
             System.Diagnostics.ProcessStartInfo pro = new System.Diagnostics.ProcessStartInfo();
             pro.CreateNoWindow = false;
