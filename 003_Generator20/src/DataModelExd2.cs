@@ -96,12 +96,14 @@ namespace Generator_2._0
             }
             else
             {
+                // A name that meets a flag key of another class, such as "ASR" beside a class "A",
+                // is refused before anything is stored, so the model is never left half-written.
+                if (trigger.ContainsKey(name) || trigger.ContainsKey(name + "SR") || trigger.ContainsKey(name + "Field") || trigger.ContainsKey(name + "Euclid"))
+                    throw new ArgumentException("The name " + name + " is taken by the flags of another class.");
                 attributes.Add(name, member);
                 methods.Add(name, methodcode);
                 this.optional.Add(name, optional);
                 this.optionalinfo.Add(name, info);
-                // Hashtable.Add throws on a duplicate key, so any stray flag left over from an
-                // earlier name would break this path.
                 trigger.Add(name, m);
                 trigger.Add(name + "SR", sr);
                 trigger.Add(name + "Field", field);
