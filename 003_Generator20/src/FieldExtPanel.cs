@@ -131,6 +131,9 @@ namespace Generator_2._0
 
             this.Controls.Add(this.panelsqrt);
             this.Name = "Field";
+            panelMain.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
 
         public override bool checkallRequirements()
@@ -172,10 +175,15 @@ namespace Generator_2._0
                 }
                 catch (Exception)
                 {
+                    sqrtValue = 0;
                     ((TextBox)sender).Text = null;
                     MessageBox.Show("Only positive integers are allowed!", "Info", MessageBoxButtons.OK);
                 }
 
+            }
+            else
+            {
+                sqrtValue = 0;
             }
         }
  

@@ -126,7 +126,7 @@ namespace Generator_2._0
                     try
                     {
                         // Non-numeric or out-of-range text throws and is handled by the catch
-                        // below. In that case sqrtValue keeps its previous value.
+                        // below, which clears the box and the value.
                         sqrtValue = Convert.ToInt32(((TextBox)sender).Text);
                         // Zero gets through here and stays 0, which checkallRequirements reads as
                         // "not yet set".
@@ -149,6 +149,7 @@ namespace Generator_2._0
                     }
                     catch (Exception)
                     {
+                        sqrtValue = 0;
                         ((TextBox)sender).Text = null;
                         MessageBox.Show("Only positive integers are allowed!", "Info", MessageBoxButtons.OK);
                     }
