@@ -27,9 +27,8 @@ namespace Generator_2._0
             // extra entry is appended, so it describes only the member types the user gave.
             Dictionary<int, string> sr_infos = finiteSRInfo(attributes);
 
-            // The first component type is appended again, so the member list becomes numerator,
-            // denominator and a third entry of the numerator type; every later loop over
-            // attributes sees three members, not two.
+            // The first component type is appended again, so the one type the user gives (the
+            // panel lists it as "mem0 & mem1") becomes numerator and denominator.
             attributes.Add(attributes[0]);
             generateAttributes(attributes);
             CodeConstructor emptyc = new CodeConstructor();
@@ -121,7 +120,7 @@ namespace Generator_2._0
                 CodeAssignStatement assign;
                 // Built-in numbers are copied by plain assignment; other types go through their
                 // own copy constructor.
-                if (attributes[i] == "System.Int32" || attributes[i] == "System.Double")
+                if (attributes[i] == "System.Int32" || attributes[i] == "System.Double" || attributes[i] == "System.UInt32")
                 {
                     assign = new CodeAssignStatement(new CodeVariableReferenceExpression("this.mem" + i),
                         new CodeVariableReferenceExpression("x.mem" + i));
@@ -151,7 +150,7 @@ namespace Generator_2._0
 
                     // Built-in numbers compare against 0 and become 1; other component types
                     // compare against their Zero() and become One().
-                    if (attributes[i] == "System.Double" || attributes[i] == "System.Int32")
+                    if (attributes[i] == "System.Double" || attributes[i] == "System.Int32" || attributes[i] == "System.UInt32")
                     {
                         constructorNewClassFOF.Statements.Add(addIF(
                          assign, "this.mem1", "0", CodeBinaryOperatorType.IdentityEquality));
@@ -190,7 +189,7 @@ namespace Generator_2._0
             for (int i = 0; i < attributes.Count(); i++)
             {
                 constructorAttr.Parameters.Add(new CodeParameterDeclarationExpression(attributes[i], "a" + i));
-                if (attributes[i] == "System.Int32" || attributes[i] == "System.Double")
+                if (attributes[i] == "System.Int32" || attributes[i] == "System.Double" || attributes[i] == "System.UInt32")
                 {
                     constructorAttr.Statements.Add(new CodeAssignStatement(
                          new CodeFieldReferenceExpression(
@@ -199,8 +198,7 @@ namespace Generator_2._0
                 }
 
                 // Only types whose names contain neither "Int" nor "Double" are wrapped in a
-                // constructor call; System.UInt32 and similar names get no assignment at all in
-                // this constructor.
+                // constructor call; System.UInt32 is assigned directly above.
                 if (!attributes[i].Contains("Int") && !attributes[i].Contains("Double"))
                 {
                     Type t = getType(attributes[i]);
@@ -220,7 +218,7 @@ namespace Generator_2._0
                    new CodeFieldReferenceExpression(
                         new CodeThisReferenceExpression(), "mem" + i), new CodePrimitiveExpression(1));
 
-                    if (attributes[i] == "System.Double" || attributes[i] == "System.Int32")
+                    if (attributes[i] == "System.Double" || attributes[i] == "System.Int32" || attributes[i] == "System.UInt32")
                     {
                         constructorAttr.Statements.Add(addIF(
                          assign, "this.mem1", "0", CodeBinaryOperatorType.IdentityEquality));
@@ -677,8 +675,8 @@ namespace Generator_2._0
             CodeMethodReturnStatement retstm = new CodeMethodReturnStatement();
             CodeStatement[] retstms = new CodeStatement[1];
 
-            // The loop steps by two, so it looks at indices 0 and 2, both of the numerator type;
-            // the return statement from the last visited member wins.
+            // The loop steps by two, so with numerator and denominator it looks at index 0, the
+            // numerator type.
             for (int i = 0; i < member.Count(); i++, i++)
             {
                 // for easy cases where the baseinstance is double or int, there is no need for noise
