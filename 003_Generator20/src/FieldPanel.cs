@@ -70,9 +70,8 @@ namespace Generator_2._0
             foreach (string line in filedata)
             {
                 // Lines from the module and euclid files go in as bare inner names, except
-                // "#uint#" and any vector type. Unlike the field file, empty lines are not skipped
-                // here, so Substring throws on them.
-                if (!comboBox1.Items.Contains(line.Substring(1, line.Length - 2)) && line != "#uint#" && !line.Contains("Vector") && !comboBox1.Items.Contains(line.Substring(1, line.Length - 2)))
+                // "#uint#" and any vector type. As in the field file, empty lines are skipped.
+                if (line.Length != 0 && !comboBox1.Items.Contains(line.Substring(1, line.Length - 2)) && line != "#uint#" && !line.Contains("Vector") && !comboBox1.Items.Contains(line.Substring(1, line.Length - 2)))
                 {
                     comboBox1.Items.Add(line.Substring(1, line.Length - 2));
                 }
@@ -373,8 +372,8 @@ namespace Generator_2._0
             }
             else
             {
-                ((ComboBox)sender).SelectedText = "";
-                ((ComboBox)sender).SelectedText = "";
+                if (((ComboBox)sender).SelectedIndex == -1) return;
+                ((ComboBox)sender).SelectedIndex = -1;
                 MessageBox.Show("First define a classname!", "Info", MessageBoxButtons.OK);
             }
         }
