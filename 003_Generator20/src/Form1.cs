@@ -191,7 +191,7 @@ namespace Generator_2._0
             if (!classNotExists(classname))
             {
                 result =
-                    Interaction.MsgBox("Do you want to override the inputs for " + classname_box.Text + ".cs ? ",
+                    Interaction.MsgBox("Do you want to override the inputs for " + classname + ".cs ? ",
                         MsgBoxStyle.YesNo, "Override");
                 if (result == MsgBoxResult.Yes)
                     deleteSR(classname);
@@ -668,6 +668,8 @@ namespace Generator_2._0
                             // build or the combo-box refresh throws, a generic message is shown,
                             // and the files and config entries written above stay in place.
                             Compiler.Build(Directory.GetParent(Directory.GetParent(targetPath.ToString()).ToString()) + "\\WindowsFormsApplication1.sln");
+                            if (!comboBox1.Items.Contains(classname))
+                                comboBox1.Items.Add(classname);
                             updateComboboxes();
                         }
                         catch (Exception)
@@ -1139,9 +1141,10 @@ namespace Generator_2._0
 
         private void deletesr_Click(object sender, EventArgs e)
         {
-            // With no item selected, SelectedItem is null and ToString throws
-            // NullReferenceException. The item is removed from the list even when deleteSR finds
-            // no project entry and does nothing.
+            // With no item selected, nothing is done. The item is removed from the list even when
+            // deleteSR finds no project entry and does nothing.
+            if (comboBox1.SelectedItem == null)
+                return;
             deleteSR(comboBox1.SelectedItem.ToString());
             comboBox1.Items.Remove(comboBox1.SelectedItem);
         }
@@ -1188,7 +1191,7 @@ namespace Generator_2._0
                     }
                     // config_modules.txt is edited only locally and not copied into the
                     // companion's bin\debug, matching how tryToCompile treats it.
-                    // config_euclid.txt is not edited here.
+                    // config_euclid.txt is edited after config_DP.txt.
                     lines = File.ReadAllText("config_modules.txt");
                     index = lines.LastIndexOf("\n#" + name + "#");
                     length = ("#" + name + "#").Length;
@@ -1219,6 +1222,18 @@ namespace Generator_2._0
 
                         sourceFile = Path.Combine(localPath, "config_DP.txt");
                         destFile = Path.Combine(targetPath + "bin\\debug\\", "config_DP.txt");
+                        System.IO.File.Copy(sourceFile, destFile, true);
+                    }
+                    lines = File.ReadAllText("config_euclid.txt");
+                    index = lines.LastIndexOf("\n#" + name + "#");
+                    length = ("#" + name + "#").Length;
+                    if (index > 0)
+                    {
+                        lines = lines.Remove(index, length + 1);
+                        File.WriteAllText("config_euclid.txt", lines);
+
+                        sourceFile = Path.Combine(localPath, "config_euclid.txt");
+                        destFile = Path.Combine(targetPath + "bin\\debug\\", "config_euclid.txt");
                         System.IO.File.Copy(sourceFile, destFile, true);
                     }
 
@@ -1408,6 +1423,7 @@ namespace Generator_2._0
                             // Declining clears the box but keeps the previous classname and its
                             // panel.
                             classname_box.Text = "";
+                            return;
                         }
                     }
                     else
@@ -1430,6 +1446,7 @@ namespace Generator_2._0
                             else
                             {
                                 classname_box.Text = "";
+                                return;
                             }
                         }
                     }
@@ -1440,8 +1457,7 @@ namespace Generator_2._0
                     classname = classname_box.Text;
                     current.Text = classname;
                 }
-                // Whichever branch ran, the panel is rebuilt empty for the checked template,
-                // including after the user declined.
+                // Unless the user declined, the panel is rebuilt empty for the checked template.
                 if (getGuiPanel() != "")
                 {
                     resetPanel(getGuiPanel());

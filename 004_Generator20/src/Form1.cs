@@ -258,7 +258,7 @@ namespace Generator_2._0
                     MsgBoxResult result = MsgBoxResult.Yes;
 
                     if (!this.classNotExists(this.classname)) {
-                        result = Microsoft.VisualBasic.Interaction.MsgBox("Do you want to override the inputs for " + this.classname_box.Text + ".cs ? ",
+                        result = Microsoft.VisualBasic.Interaction.MsgBox("Do you want to override the inputs for " + this.classname + ".cs ? ",
                                                                                     MsgBoxStyle.YesNo, "Override");
                         if (result == MsgBoxResult.Yes)
                         {
@@ -1645,6 +1645,7 @@ namespace Generator_2._0
                         else
                         {
                             this.classname_box.Text = "";
+                            return;
                         }
                     }
                     else
@@ -1673,6 +1674,7 @@ namespace Generator_2._0
                             else
                             {
                                 this.classname_box.Text = "";
+                                return;
                             }
                         }
                     }
