@@ -276,7 +276,7 @@ namespace Generator_2._0
          * generates Div-Operator /
          * {
          *      {0} rat_a = b.{1} / (b.{1} * b.{1} - b.{2}*b.{2}* {3});
-         *      {0} rat_b = -b.{1} / (b.{1} * b.{1} - b.{2}*b.{2}* {3});
+         *      {0} rat_b = -b.{2} / (b.{1} * b.{1} - b.{2}*b.{2}* {3});
          *      {0} inverse = new {0}( rat_a,rat_b);
          *      return new {0}(a * inverse);
          * }
@@ -300,7 +300,7 @@ namespace Generator_2._0
                     new CodeBinaryOperatorExpression(mem1OfB, CodeBinaryOperatorType.Multiply, mem1OfB),
                     CodeBinaryOperatorType.Multiply, new CodePrimitiveExpression(value));
                 CodeFieldReferenceExpression codeFieldReferenceExpression4 = new CodeFieldReferenceExpression(
-                    new CodeVariableReferenceExpression("-b"), "mem0");
+                    new CodeVariableReferenceExpression("-b"), "mem1");
 
                 CodeVariableDeclarationStatement codeVarDecl1
                     = new CodeVariableDeclarationStatement(ratType, "rat_a", new CodeBinaryOperatorExpression(mem0OfB,
@@ -413,7 +413,7 @@ namespace Generator_2._0
         /* 
          * generates ToString-method
          * returns: 
-         * mem0.ToString() + (mem0 * mem2).ToString()
+         * mem0.ToString() + (mem1 * mem2).ToString()
          */
         public CodeMemberMethod getToString()
         {
@@ -428,11 +428,10 @@ namespace Generator_2._0
                new CodeVariableReferenceExpression("mem0"), "ToString");
 
 
-            // This output concatenates two strings and uses mem0 and the floating mem2 only. mem1
-            // does not appear in the text.
+            // This output concatenates two strings and uses mem0, mem1 and the floating mem2.
             CodeMethodInvokeExpression mem0AndMem1 = new CodeMethodInvokeExpression(
                new CodeBinaryOperatorExpression(
-                new CodeVariableReferenceExpression("mem0"), CodeBinaryOperatorType.Multiply,
+                new CodeVariableReferenceExpression("mem1"), CodeBinaryOperatorType.Multiply,
                 new CodeVariableReferenceExpression("mem2")), "ToString");
             ToString.Statements.Add(new CodeMethodReturnStatement(
                 new CodeBinaryOperatorExpression(mem0, CodeBinaryOperatorType.Add, mem0AndMem1)));
