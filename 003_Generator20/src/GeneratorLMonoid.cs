@@ -172,10 +172,10 @@ namespace Generator_2._0
             CodeVariableReferenceExpression set = new CodeVariableReferenceExpression("set");
             CodeVariableReferenceExpression elements = new CodeVariableReferenceExpression("vec");
 
-            // Indexed as set[j, i]: component i of vector j. This is the element that is compared
+            // Indexed as set[j][i]: component i of vector j. This is the element that is compared
             // against vec[i].
-            CodeArrayIndexerExpression VecElement = new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("set"),
-                    new CodeVariableReferenceExpression("j"),
+            CodeArrayIndexerExpression VecElement = new CodeArrayIndexerExpression(new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("set"),
+                    new CodeVariableReferenceExpression("j")),
                     new CodeVariableReferenceExpression("i"));
 
             CodeArrayIndexerExpression VecDivisor = new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("vec"),
@@ -213,8 +213,8 @@ namespace Generator_2._0
             CodeConditionStatement cond2 = new CodeConditionStatement(cond1, assign);
 
             CodeStatement[] statements = new CodeStatement[2];
-            // One() is invoked on "this" inside a static method in the emitted code.
-            statements[0] = new CodeAssignStatement(LCDivisor, new CodeMethodInvokeExpression(new CodeThisReferenceExpression(), "One"));
+            // One() is invoked on the generated type inside a static method in the emitted code.
+            statements[0] = new CodeAssignStatement(LCDivisor, new CodeMethodInvokeExpression(new CodeTypeReferenceExpression(Rtype), "One"));
             statements[1] = addForLoop(new CodeFieldReferenceExpression(elements, "Length"), "i", cond2);
 
             // The loop bound is Multiplicands.Length, which equals set.Count from the assignment
