@@ -709,10 +709,10 @@ namespace Generator_2._0
             if (parameters.Text != "")
             {
                 // The parameter string is a list of type names, each followed by a comma, for
-                // example "int,double,". Typing "NewClass" adds the method name from textBox1 in
-                // place of the literal text.
+                // example "int,double,". Typing "NewClass" adds the class name in place of the
+                // literal text.
                 if (parameters.Text == "NewClass")
-                    parameterstring = parameterstring + textBox1.Text + ",";
+                    parameterstring = parameterstring + classname + ",";
                 else
                     parameterstring = parameterstring + parameters.Text + ",";
             }
@@ -1321,7 +1321,7 @@ namespace Generator_2._0
                 {
                     case "LinearCombi":
                         if (item.Value.Contains("Gauss"))
-                            linCombi.SelectedText = "Gauss-Elimination(Default fields)";
+                            linCombi.SelectedText = "Gauss-Elimination";
                         else if (item.Value.Contains("Largest-Solution"))
                             linCombi.SelectedText = "Largest-Solution";
                         else
