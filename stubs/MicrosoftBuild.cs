@@ -9,8 +9,11 @@ using Microsoft.Build.Evaluation;
 
 namespace Microsoft.Build.Evaluation
 {
-    public class ProjectCollection
+    public class ProjectCollection : IDisposable
     {
+        public void Dispose()
+        {
+        }
     }
 }
 

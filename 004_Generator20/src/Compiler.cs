@@ -16,12 +16,18 @@ namespace Generator_2._0
         /// </param>
         public static void Build(string msbuildFileName)
         {
-            var projectCollection = new ProjectCollection();
-            var props = new Dictionary<string, string>();
-            props.Add("Configuration", "Debug");
-            props.Add("Platform", "Any CPU");
-            var buildRequest = new BuildRequestData(msbuildFileName, props, null, new[] { "Build" }, null);
-            var buildResult = BuildManager.DefaultBuildManager.Build(new BuildParameters(projectCollection), buildRequest);
+            using (var projectCollection = new ProjectCollection())
+            {
+                var props = new Dictionary<string, string>();
+                props.Add("Configuration", "Debug");
+                props.Add("Platform", "Any CPU");
+                var buildRequest = new BuildRequestData(msbuildFileName, props, null, new[] { "Build" }, null);
+                var buildResult = BuildManager.DefaultBuildManager.Build(new BuildParameters(projectCollection), buildRequest);
+                if (buildResult.OverallResult != BuildResultCode.Success)
+                {
+                    throw new System.InvalidOperationException("Build of " + msbuildFileName + " failed.", buildResult.Exception);
+                }
+            }
         }
 
        
