@@ -102,6 +102,9 @@ namespace Generator_2._0
             // 
             this.Controls.Add(this.panelsqrt);
             this.Name = "Field";
+            this.panelMain.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
 
         public override bool checkallRequirements()
