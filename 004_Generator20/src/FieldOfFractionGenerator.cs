@@ -763,7 +763,8 @@ namespace Generator_2._0
             // stops with ggt2 = 2.
             eq.Statements.Add(ret1);
             // Letzeninformationen von ggt
-            eq.Statements.Add(new CodeVariableReferenceExpression("ggt2 = ggt2.divideConstant();"));
+            if (attr0 != "System.Int32" && attr0 != "System.Double" && attr0 != "System.UInt32")
+                eq.Statements.Add(new CodeVariableReferenceExpression("ggt2 = ggt2.divideConstant();"));
             // Dividing both parts by ggt2 turns 4/6 into 2/3. A zero numerator never gets here
             // because the first test already returned Zero().
             eq.Statements.Add(new CodeExpressionStatement(new CodeVariableReferenceExpression("a.mem0 = a.mem0 / ggt2")));
