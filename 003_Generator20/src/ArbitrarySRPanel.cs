@@ -1290,8 +1290,8 @@ namespace Generator_2._0
                     catch
                     {
                     }
+                    this.genMemberNames();
                 }
-                this.genMemberNames();
             } else
             {
                 MessageBox.Show("No classname! Please define some classname!", "Info",

@@ -488,8 +488,8 @@ namespace Generator_2._0
                     this.saveData1.Invoke(this, new ViewEventUpdateData(classname, "Field", attributes, methods));
                 }
                 catch { }
+                genMemberNames();
             }
-            genMemberNames();
         }
 
         protected void genMemberNames()

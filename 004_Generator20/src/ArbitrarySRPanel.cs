@@ -1125,8 +1125,8 @@ namespace Generator_2._0
                     {
 
                     }
+                    genMemberNames();
                 }
-                genMemberNames();
             }
             else
                 MessageBox.Show("No classname! Please define some classname!", "Info", MessageBoxButtons.OK);

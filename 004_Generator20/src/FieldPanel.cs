@@ -345,8 +345,9 @@ namespace Generator_2._0
             }
             else
             {
-                ((ComboBox)sender).SelectedText = "";
-                ((ComboBox)sender).SelectedText = "";
+                ((ComboBox)sender).SelectedIndexChanged -= comboBox_SelectedIndexChanged;
+                ((ComboBox)sender).SelectedIndex = -1;
+                ((ComboBox)sender).SelectedIndexChanged += comboBox_SelectedIndexChanged;
                 MessageBox.Show("First define a classname!", "Info", MessageBoxButtons.OK);
             }
         }
@@ -424,9 +425,12 @@ namespace Generator_2._0
                 try
                 {
                     saveData1.Invoke(this, new ViewEventUpdateData(classname, "Field", attributes, methods));
-                    genMemberNames();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Info", MessageBoxButtons.OK);
+                }
+                genMemberNames();
             }
             else
             {
@@ -459,12 +463,15 @@ namespace Generator_2._0
                 {
                     saveData1.Invoke(this, new ViewEventUpdateData(classname, "Field", attributes, methods));
                 }
-                catch { }
-            }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Info", MessageBoxButtons.OK);
+                }
 
-            // This runs on every key press, not only on Delete, and rebuilds all rows. The
-            // remaining types are renumbered, so "mem" names shift after a deletion.
-            genMemberNames();
+                // This rebuilds all rows after a deletion. The remaining types are renumbered,
+                // so "mem" names shift after a deletion.
+                genMemberNames();
+            }
         } 
 
         protected virtual void genMemberNames()
