@@ -747,7 +747,7 @@ namespace Generator_2._0
                     t = getType(attributes[i]);
                 FieldInfo[] fields = t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic);
 
-                if (fields.Count() > 0 && attributes[i] != "Complex")
+                if (fields.Count() > 0 && attributes[i] != "Complex" && attributes[i] != "FiniteLattice")
                 {
                     field += getNumberofFields(fields, field);
                 }
@@ -1034,7 +1034,7 @@ namespace Generator_2._0
         public CodeStatement[] generateAdditionComponentwise(List<string> attributes, int vector, bool add, Dictionary<int, string> finite_SR)
         {
             //member
-            CodeBinaryOperatorType cbo = CodeBinaryOperatorType.Add;
+            CodeBinaryOperatorType cbo = add ? CodeBinaryOperatorType.Add : CodeBinaryOperatorType.Subtract;
             // Slot count: one per scalar member, two per array member (the length-dependent
             // if/else and the ifZeroCut assignment), one per finite SR load, plus the ret
             // declaration and the return. With three members (one array) and one finite SR:
@@ -1119,7 +1119,7 @@ namespace Generator_2._0
                 }
                 else
                 {
-                    CodeBinaryOperatorExpression cbovre = new CodeBinaryOperatorExpression(cf1, CodeBinaryOperatorType.Add, cf2);
+                    CodeBinaryOperatorExpression cbovre = new CodeBinaryOperatorExpression(cf1, cbo, cf2);
                     member[i + type] = new CodeAssignStatement(rval, cbovre);
                 }
             }
@@ -1223,7 +1223,7 @@ namespace Generator_2._0
                     // Walks j downward over the array and returns false at the first position
                     // where a is smaller than b. A true result is only set by the scalar members,
                     // and arrays can only force false.
-                    CodeStatement inner2 = addForLoop(cfr1, Constants.zero, "j", inner, CodeBinaryOperatorType.Subtract);
+                    CodeStatement inner2 = addForLoop(new CodeBinaryOperatorExpression(cfr1, CodeBinaryOperatorType.Subtract, Constants.one), Constants.zero, "j", inner, CodeBinaryOperatorType.Subtract);
                     // Arrays of unequal length: a longer a counts as not decided here, and a
                     // shorter a makes the whole comparison false.
                     CodeStatement inner3 = addIfElse(new CodeCommentStatement("No return for true, depends on all components!"), new CodeMethodReturnStatement(Constants.false_expr), cfr1, cfr2, CodeBinaryOperatorType.GreaterThan);
@@ -1351,7 +1351,7 @@ namespace Generator_2._0
                     // the ',' separating entries. Example: mem0=[0,2.5] prints "1:2.5".
                     inner[0] = new CodeExpressionStatement(new CodeVariableReferenceExpression("if(i!=mem" + i + ".Length-1 && mem" + i + "[i]!=" + type + ") array" + i + "+=i+\":\"+mem" + i + "[i].ToString().Replace(',','.')" + expression));
                     inner[1] = new CodeExpressionStatement(new CodeVariableReferenceExpression("else if( mem" + i + "[i]!=" + type + ") array" + i + "+=i+\":\"+mem" + i + "[i].ToString().Replace(',','.')"));
-                    toString.Statements.Add(addForLoopStatements(member[i] + ".Length", "i", 0, inner));
+                    toString.Statements.Add(addForLoopStatements("mem" + i + ".Length", "i", 0, inner));
                     // Members are separated by "/". With mem0=[0,2.5] and mem1=3 the output is
                     // "1:2.5/3".
                     if (!(i == member.Count() - 1)) printout += "array" + i + "+" + expression2;
