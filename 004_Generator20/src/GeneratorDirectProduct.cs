@@ -248,9 +248,9 @@ namespace Generator_2._0
                         i++; update++;
                     }
                     myStatements[i] = new CodeExpressionStatement(new CodeVariableReferenceExpression("string ret" + (i - update) + "= mem" + (i - update) + ".ToString()"));
-                    if (i - update == 0) return_statement += "ret" + (i - update) + "+\",\"";
+                    if (i - update == 0) return_statement += "ret" + (i - update) + (i < attributes.Count + finite_SR.Count ? "+\",\"" : "");
                     else if (i < attributes.Count + finite_SR.Count) return_statement += "+ret" + (i - update) + "+\",\"";
-                    if (i == attributes.Count + finite_SR.Count)
+                    if (i == attributes.Count + finite_SR.Count && i - update != 0)
                         return_statement += "+ret" + (i - update);
                 }
                 CodeExpressionStatement expr2 = new CodeExpressionStatement(new CodeVariableReferenceExpression(return_statement));
