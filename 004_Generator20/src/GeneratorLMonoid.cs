@@ -235,9 +235,9 @@ namespace Generator_2._0
             CodeVariableReferenceExpression result = new CodeVariableReferenceExpression("lc");
             CodeVariableReferenceExpression generatingSet = new CodeVariableReferenceExpression("set");
             CodeVariableReferenceExpression vec = new CodeVariableReferenceExpression("vec");
-            // Builds set[i][j]: the set is indexed first by i, which runs over the length of vec,
-            // then by j, which runs over the multiplicands.
-            CodeArrayIndexerExpression setElement = new CodeArrayIndexerExpression(new CodeArrayIndexerExpression(generatingSet, new CodeVariableReferenceExpression("i")), new CodeVariableReferenceExpression("j"));
+            // Builds set[j][i]: the set is indexed first by j, which runs over the multiplicands,
+            // then by i, which runs over the length of vec.
+            CodeArrayIndexerExpression setElement = new CodeArrayIndexerExpression(new CodeArrayIndexerExpression(generatingSet, new CodeVariableReferenceExpression("j")), new CodeVariableReferenceExpression("i"));
             CodeArrayIndexerExpression vecElement = new CodeArrayIndexerExpression(vec, new CodeVariableReferenceExpression("i"));
             CodeFieldReferenceExpression multiplicands = new CodeFieldReferenceExpression(result, "Multiplicands");
             CodeArrayIndexerExpression multiplicand = new CodeArrayIndexerExpression(multiplicands, new CodeVariableReferenceExpression("j"));
@@ -261,16 +261,16 @@ namespace Generator_2._0
 
             // create inner 2nd for-Loop
             CodeAssignStatement numerator = new CodeAssignStatement(multiplicand, new CodeBinaryOperatorExpression(multiplicand, CodeBinaryOperatorType.Multiply, new CodeBinaryOperatorExpression(vecElement, CodeBinaryOperatorType.Divide, setElement)));
-            // The multiplication by vec[i]/set[i][j] sits in the false branch, so it runs only
-            // when set[i][j] <= vec[i] does not hold.
+            // The multiplication by vec[i]/set[j][i] sits in the false branch, so it runs only
+            // when set[j][i] <= vec[i] does not hold.
             CodeBinaryOperatorExpression condition = new CodeBinaryOperatorExpression(setElement, CodeBinaryOperatorType.LessThanOrEqual, vecElement);
             CodeConditionStatement condition2 = new CodeConditionStatement(condition, new CodeStatement[] { new CodeCommentStatement("Do nothing, CodeDOM !-Expression not available or found") }, new CodeStatement[] { numerator });
 
             //add code in 2nd for-loop
             CodeStatement[] inner_loop = new CodeStatement[2];
-            // Each multiplicand starts at One() and is multiplied by vec[i]/set[i][j] for every i
+            // Each multiplicand starts at One() and is multiplied by vec[i]/set[j][i] for every i
             // that fails the test; if every i passes, it stays One(). Example: with two components
-            // where only i=1 fails, Multiplicands[j] ends as One() * (vec[1]/set[1][j]).
+            // where only i=1 fails, Multiplicands[j] ends as One() * (vec[1]/set[j][1]).
             inner_loop[0] = new CodeAssignStatement(multiplicand, new CodeVariableReferenceExpression("One()"));
             // The i loop is nested inside the j loop, so every component is scanned for one
             // multiplicand before the next multiplicand starts.
