@@ -448,9 +448,12 @@ namespace Tests
                 Create(view, "M", "Modulo", Swap);
                 Assert.Single(Get<ListView>(view, "listView1").Items);
                 Assert.True(File.Exists("autosave.bin"));
-                // what "Start Generator 2.0" saves before it leaves; the next start lists the matrix
+                Create(view, "F", "L-FiniteLattice", "a b\nb a\na,b a,b");
+                Define(view, "BDD based finite Lattice", "B", "x,y", "y");
+                Create(view, "W", "B-LatticeBasedOnBDD", "x y\ny x\nx x");
+                // what "Start Generator 2.0" saves before it leaves; the next start lists the matrices
                 controller.save_data("autosave");
-                Main(restarted => Assert.Equal(new[] { "M" }, Get<ListView>(restarted, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text)));
+                Main(restarted => Assert.Equal(new[] { "F", "M", "W" }, Get<ListView>(restarted, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n)));
             }
         }
 

@@ -274,6 +274,20 @@ namespace Tests
                 Assert.Equal(Path.GetFullPath(layout.Analysis).TrimEnd('/'), Path.GetFullPath(Directory.GetCurrentDirectory()).TrimEnd('/'));
                 using (var stream = File.OpenRead(Path.Combine(generator, "autosave.bin")))
                     Assert.Equal(new[] { "Complex" }, ((Dictionary<string, DataModel>)new BinaryFormatter().Deserialize(stream))["Direct Product"].getDataList("Direct Product", "Pair"));
+                // started again, the generator reads its autosave back
+                Directory.SetCurrentDirectory(generator);
+                List<string> names = null;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Dispose();
+                    Form1 restarted = Application.OpenForms.OfType<Form1>().Last();
+                    names = Names(restarted).Cast<string>().ToList();
+                    restarted.Close();
+                };
+                timer.Start();
+                typeof(Form1).Assembly.EntryPoint.Invoke(null, null);
+                Assert.Contains("Pair", names);
             }
         }
 

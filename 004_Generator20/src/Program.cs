@@ -11,6 +11,35 @@ namespace Generator_2._0
     static class Program
     {
         /// <summary>
+        /// Restricts the types that may be read back from the autosave file.
+        /// </summary>
+        private sealed class AutosaveBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsAllowed(type))
+                    throw new SerializationException("Unexpected type in autosave file: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray) return IsAllowed(type.GetElementType());
+                if (type.IsGenericType)
+                {
+                    foreach (Type arg in type.GetGenericArguments())
+                        if (!IsAllowed(arg)) return false;
+                    type = type.GetGenericTypeDefinition();
+                }
+                if (type.Assembly == typeof(Program).Assembly) return !typeof(Delegate).IsAssignableFrom(type);
+                return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+                    || type == typeof(DateTime) || type == typeof(Nullable<>) || type.Namespace == "System.Collections.Generic"
+                    || type.Namespace == "System.Collections";
+            }
+        }
+
+        /// <summary>
         /// The main entry point for the application.
         /// </summary>
         [STAThread]
@@ -33,6 +62,7 @@ namespace Generator_2._0
 
             //Deserialize if autosave.bin exist
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new AutosaveBinder();
             try
             {
                 Stream stream = new FileStream("autosave.bin", FileMode.Open, FileAccess.Read, FileShare.Read);
