@@ -203,6 +203,16 @@ namespace Tests
                 Assert.Contains("#L-FiniteLattice#", File.ReadAllText("config_ASR.txt"));
                 Assert.Empty(Define(view, "Modulo", "", "7"));
                 Assert.Equal(7, Modulo.modulo);
+                // more names than the lattice was declared with are refused
+                Assert.Equal(new[] { "Please try it again and follow the example." }, Define(view, "FiniteLattice", "P", "2", "c>a,b"));
+                // DP1 pairs a residue with an element of the lattice FinL1, written "residue#element"
+                Define(view, "FiniteLattice", "FinL1", "2", "b>a");
+                using (var dialogs = new Dialogs())
+                {
+                    Create(view, "D", "DP1", "1#a\n2#a,b");
+                    Assert.Empty(dialogs.Messages);
+                }
+                Assert.Equal("D", Get<ListView>(view, "listView1").Items[0].Text);
             }
         }
 
@@ -215,6 +225,10 @@ namespace Tests
                 Assert.Empty(Define(view, "BDD based finite Lattice", "B", "x,y", "y"));
                 Create(view, "W", "B-LatticeBasedOnBDD", "x y\ny x\nx x");
                 Run(view, "W", "startAlgorithmB_result");
+                Assert.Contains("Equal states are:\n1,2", Result(view));
+                // the constants true and false are formulas too
+                Create(view, "T", "B-LatticeBasedOnBDD", "x false\nfalse x\ntrue true");
+                Run(view, "T", "startAlgorithmB_result");
                 Assert.Contains("Equal states are:\n1,2", Result(view));
                 Assert.Contains("#B-LatticeBasedOnBDD#", File.ReadAllText("config_ASR.txt"));
             }
