@@ -1900,6 +1900,7 @@ namespace Generator_2._0
 
                         System.Runtime.Serialization.IFormatter formatter = new
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        formatter.Binder = new Program.AutosaveBinder();
 
                         try
                         {

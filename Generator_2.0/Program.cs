@@ -11,15 +11,15 @@ namespace Generator_2._0
     static class Program
     {
         /// <summary>
-        /// Restricts the types that may be read back from the autosave file.
+        /// Restricts the types that may be read back from the autosave file and from the files the user opens.
         /// </summary>
-        private sealed class AutosaveBinder : SerializationBinder
+        internal sealed class AutosaveBinder : SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
                 Type type = Type.GetType(typeName + ", " + assemblyName);
                 if (type == null || !IsAllowed(type))
-                    throw new SerializationException("Unexpected type in autosave file: " + typeName);
+                    throw new SerializationException("Unexpected type in saved file: " + typeName);
                 return type;
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -178,6 +179,26 @@ namespace Tests
         }
 
         [Fact]
+        public void CreateRefusesAnEmptyMatrixAndNamesEveryShortLine()
+        {
+            using (new Layout(false))
+            {
+                Form2 view = Start(out _);
+                using (var dialogs = new Dialogs())
+                {
+                    Create(view, "E", "Modulo", "");
+                    Assert.Equal(new[] { "No valid n x m matrix!" }, dialogs.Messages);
+                }
+                // line 2 is as long as line 1 but shorter than the later lines
+                using (var dialogs = new Dialogs())
+                {
+                    Create(view, "S", "Modulo", "1 2\n3 4\n1 0 1\n1 1 1");
+                    Assert.StartsWith("In the line(s) 1,2 input is missing.", dialogs.Messages[0]);
+                }
+            }
+        }
+
+        [Fact]
         public void PickingASemiringShowsItsSchemaOrTheDownSetsOfThePreorder()
         {
             using (new Layout(false))
@@ -317,6 +338,12 @@ namespace Tests
                         Run(view, run[0], "start_up_to_Algorihtm");
                         Assert.Contains("The vectors are language equivalent.", dialogs.Messages);
                     }
+                // in the idempotent closure the rule u ~ v gives u ~ u + v, and not u ~ 0
+                var order = PreorderModel.getInstance.preorders["L"];
+                FiniteLattice u = new FiniteLattice(new BitArray(new[] { true, false, false }), order), v = new FiniteLattice(new BitArray(new[] { false, true, false }));
+                var rules = new List<FiniteLattice[]> { new[] { u, v } };
+                Assert.True(new Matrix<FiniteLattice>(1, 1).checkInCongruenceClosure(rules, new[] { u, v }));
+                Assert.False(new Matrix<FiniteLattice>(1, 1).checkInCongruenceClosure(rules, new[] { u, FiniteLattice.Zero() }));
             }
         }
 
@@ -435,6 +462,14 @@ namespace Tests
                 }
                 Run(view, "M", "startAlgorithmB_result");
                 Assert.Single(Result(view).Split(new[] { "Equal states are:" }, StringSplitOptions.None).Skip(1));
+                // a file that holds no matrices is refused before anything in it is built
+                using (var stream = File.Create("other.bin"))
+                    new BinaryFormatter().Serialize(stream, new System.Text.StringBuilder("text"));
+                using (var dialogs = new Dialogs(Path.GetFullPath("other.bin")))
+                {
+                    Menu(view, "ladenToolStripMenuItem");
+                    Assert.Equal(new[] { "Error: Could not read file from disk. Original error: Unexpected type in saved file: System.Text.StringBuilder" }, dialogs.Messages);
+                }
             }
         }
 

@@ -107,6 +107,18 @@ namespace Tests
                 controller.getModel("Direct Product").saveData("Triple", "Direct Product", new List<string> { "Complex" }, null);
                 Assert.Contains("Triple", Names(form).Cast<string>());
                 Assert.False(controller.checkAllClassname("Triple"));
+
+                // File > Open refuses a file that holds no models before anything in it is built, and reads a saved session
+                using (var stream = File.Create("other.bin"))
+                    new BinaryFormatter().Serialize(stream, new System.Text.StringBuilder("text"));
+                using (var dialogs = new Dialogs(Path.GetFullPath("other.bin"), Path.GetFullPath("session.bin")))
+                {
+                    Click(form, "openToolStripMenuItem_Click");
+                    Assert.Contains("Triple", Names(form).Cast<string>());
+                    Click(form, "openToolStripMenuItem_Click");
+                    Assert.Equal(new[] { "Error: Could not read file from disk. Original error: Unexpected type in saved file: System.Text.StringBuilder" }, dialogs.Messages);
+                }
+                Assert.Equal(new[] { "Pair" }, Names(form).Cast<string>());
             }
         }
 

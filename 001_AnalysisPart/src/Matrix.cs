@@ -1102,7 +1102,7 @@ namespace Analysis_Part
                 for (int i = 0; i < length; i++)
                 {
                     // A rule y whose left half is below the left half of x lets the right half of
-                    // y be added into rightx. The same happens symmetrically below. This is one
+                    // y be added into leftx. The same happens symmetrically below. This is one
                     // pass of congruence closure for idempotent semirings.
                     if (!((dynamic)y[i] <= x[i]))
                     {
@@ -1114,9 +1114,7 @@ namespace Analysis_Part
                 {
                     for (int i = 0; i < length; i++)
                     {
-                        // Only the left half of y, y[0..length), is added into rightx, not its
-                        // right half. The symmetric branch adds y's right half into leftx.
-                        rightx[i] = (dynamic)rightx[i] + y[i];
+                        leftx[i] = (dynamic)leftx[i] + y[i + length];
                     }
                 }
 
@@ -1133,7 +1131,7 @@ namespace Analysis_Part
                 {
                     for (int i = 0; i < length; i++)
                     {
-                        leftx[i] = (dynamic)leftx[i] + y[i + length];
+                        rightx[i] = (dynamic)rightx[i] + y[i];
                     }
                 }
 

@@ -103,13 +103,13 @@ namespace Analysis_Part
             if (alphabet_size > 0 & result)
             {
                 // check alphabet size
-                if(((row-first_row) % alphabet_size != 0 ) || ((row -  first_row) % col != 0 ) || ((row - first_row ) / col != alphabet_size ))
+                if(((row-first_row) % alphabet_size != 0 ) || col == 0 || ((row -  first_row) % col != 0 ) || ((row - first_row ) / col != alphabet_size ))
                 {
                     result = false;
                     MessageBox.Show("No valid n x m matrix or alphebt-size wrong!");
                 }
             }
-            if ((alphabet_size == 0) && ((row-first_row) % col != 0) & result)   // we do not have a stacked matrix
+            if ((alphabet_size == 0) && (col == 0 || (row-first_row) % col != 0) & result)   // we do not have a stacked matrix
             { 
                 MessageBox.Show("No valid n x m matrix!");
                 result = false;
@@ -188,15 +188,14 @@ namespace Analysis_Part
                             }
                             if (maxCol < s.Length)
                                 maxCol = s.Length;
-                            if (s.Length < maxCol)
-                                missing_input_line = missing_input_line + (i + 1) + ",";
                             stringValues.Add(s);
 
                         }
                     }
-                    string[] first_row = System.Text.RegularExpressions.Regex.Split(test[0], @"\s+");
-                    if (first_row.Length < maxCol)
-                        missing_input_line = missing_input_line + 1 + ",";
+                    // each line is compared with the longest one, known only after all are read
+                    for (int i = 0, r = 0; i < test.Length; i++)
+                        if (!String.IsNullOrEmpty(test[i]) && stringValues[r++].Length < maxCol)
+                            missing_input_line = missing_input_line + (i + 1) + ",";
                     // matrix always rectangle form                    
                     int row = stringValues.Count;
                     int index = maxCol * row;
@@ -552,6 +551,7 @@ namespace Analysis_Part
                     {
                         string path = ofd.FileName;
                         IFormatter formatter = new BinaryFormatter();
+                        formatter.Binder = new Program.AutosaveBinder();
                         try
                         {
                             Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);

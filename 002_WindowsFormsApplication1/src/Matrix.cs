@@ -744,8 +744,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// x is a pair written as [left | right], each half of length x.Length/2. In a single pass
-        /// over R, every rule whose left half is &lt;= the left half of x adds its left half to v2.
-        /// Every rule whose right half is &lt;= the right half of x adds its right half to v1. The
+        /// over R, every rule whose left half is &lt;= the left half of x adds its right half to v1.
+        /// Every rule whose right half is &lt;= the right half of x adds its left half to v2. The
         /// result is true when v1 and v2 end up equal. This needs &lt;= and + on T.
         /// </summary>
         public Boolean checkInCongruenceClosure(List<T[]> R, T[] x)
@@ -773,7 +773,7 @@ namespace WindowsFormsApplication1
                 if (dominant)
                 {
                     for (int j = 0; j < dimension; j++)
-                        v2[j] = (dynamic)v2[j] + rule[j];
+                        v1[j] = (dynamic)v1[j] + rule[j + dimension];
                 }
                 dominant = true;
                 for (int j = dimension; j < x.Length; j++)
@@ -787,7 +787,7 @@ namespace WindowsFormsApplication1
                 if (dominant)
                 {
                     for (int j = 0; j < dimension; j++)
-                        v1[j] = (dynamic)v1[j] + rule[j + dimension];
+                        v2[j] = (dynamic)v2[j] + rule[j];
                 }
             }
             for (int i = 0; i < dimension; i++)

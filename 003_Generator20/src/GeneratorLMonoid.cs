@@ -225,9 +225,8 @@ namespace Generator_2._0
                 new CodeExpression[] {set, new CodeVariableReferenceExpression("i")}), Divisor);
 
             CodeAssignStatement DontExist = new CodeAssignStatement(new CodeFieldReferenceExpression(lcM, "CombinationExists"), new CodePrimitiveExpression(false));
-            // The i in this check comes from no enclosing loop in this method, so the generated
-            // check refers to an i that is not declared at this point.
-            method.Statements.Add(addIF(DontExist, VecDivisor, mult, CodeBinaryOperatorType.IdentityInequality));
+            // The check runs over every i of vec.
+            method.Statements.Add(addForLoop(new CodeFieldReferenceExpression(elements, "Length"), "i", addIF(DontExist, VecDivisor, mult, CodeBinaryOperatorType.IdentityInequality)));
             method.Statements.Add(new CodeMethodReturnStatement(new CodeVariableReferenceExpression(lcM.VariableName)));
 
             return method;
