@@ -216,6 +216,8 @@ namespace Tests
                 SetName(form, "Frac");
                 var panel = Template(form, "fullauto_sr", 1);
                 Choose(panel, "comboBox1", "Polynom<Rational>");
+                // the fraction panel lists its one type as the numerator/denominator pair
+                Assert.Equal("mem0 & mem1", Find<ListView>(panel, "listView1").Items[0].SubItems[1].Text);
                 foreach (string part in new[] { "Addition", "Multiplication", "==", "Subtraction", "Division" })
                     Choose(panel, part, "Componentwise-Member");
                 Click(form, "code_generation_Click_1");
